@@ -45,19 +45,11 @@ namespace Jaltetor.TechWriter
         public BackgroundException(Exception innerException) { throw null; }   // used@ MainForm.cs:979
     }
 }
-namespace Jaltetor.TechWriter.Properties
-{
-    internal sealed partial class Settings : System.Configuration.ApplicationSettingsBase
-    {
-        public static Settings Default { get { throw null; } }   // used@ MainForm.cs:129,137,139,140,615,935,1035,1037,1038,1088,1090,1091,1100,1102,1103
-    }
-}
 namespace Jaltetor.TechWriter
 {
     internal static class Program
     {
         [STAThread]
-        private static void Main(string[] args) { throw null; }   // entry point: CS5001 without it (WinExe)
+        private static void Main(string[] args) { throw null; }
     }
 }
-
