@@ -174,6 +174,8 @@ namespace Jaltetor.TechWriter.Common
 				{
 					case "para":
 					case "link":
+					case "#text":
+					case "errortext":
 						doc.WriteLine();
 						doc.SetParagraph(350);
 						doc.WriteLine(node.InnerText);
@@ -247,7 +249,8 @@ namespace Jaltetor.TechWriter.Common
 			// 11pt.
 			Font fontTopic = new Font("Helvetica", 14 - depth, FontStyle.Bold);
 
-			XmlNode title = topic.SelectSingleNode("d:title", mNsMgr);
+			// A refentry's title is its refentrytitle; a partintro shows its part's or reference's title.
+			XmlNode title = topic.SelectSingleNode("d:title|d:refmeta/d:refentrytitle|self::d:partintro/../d:title", mNsMgr);
 			
 			doc.WriteControlWord("s1");
 			doc.NewPage();
@@ -259,6 +262,8 @@ namespace Jaltetor.TechWriter.Common
 				// Style numbers start at s3 for top-level topics, leaving s1 for body text and s2
 				// for section headings.
 				doc.WriteControlWord("s" + (depth + 3));
+				if (mIncludeIndex)
+					doc.WriteIndexEntry(title.InnerText);
 				doc.WriteLine(title.InnerText);
 
 				// render other subelements 
@@ -440,6 +445,9 @@ namespace Jaltetor.TechWriter.Common
 				// reset the document
 				document.SetTextAlignment(RtfTextAlignment.Left);
 
+				if (mIncludeToc)
+					document.WriteTableOfContents("Contents");
+
 				// check if preface is the main title
 				if (preface != null)
 				{
@@ -464,6 +472,9 @@ namespace Jaltetor.TechWriter.Common
 						RenderPart(document, part, 0);
 					}
 				}
+
+				if (mIncludeIndex)
+					document.WriteIndex("Index");
 
 				// write to the file
 				try
