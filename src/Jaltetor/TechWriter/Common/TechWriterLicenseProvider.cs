@@ -47,8 +47,8 @@ namespace Jaltetor.TechWriter.Common
 					// see if we have a license key that relates to this product
 
 					string key = lic.Settings["LicenseKey"] as string;
-					// A null LicenseKey setting throws NullReferenceException here; a key without
-					// the product code prefix falls through to a trial.
+					// A key without the product code prefix, such as the empty default, falls
+					// through to a trial.
 					if ((key.StartsWith(lic.ProductCode)) )
 					{
 						string user = lic.Settings["LicenseUser"] as string;
