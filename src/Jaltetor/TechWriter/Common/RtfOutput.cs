@@ -262,9 +262,9 @@ namespace Jaltetor.TechWriter.Common
 				// Style numbers start at s3 for top-level topics, leaving s1 for body text and s2
 				// for section headings.
 				doc.WriteControlWord("s" + (depth + 3));
+				doc.WriteLine(title.InnerText);
 				if (mIncludeIndex)
 					doc.WriteIndexEntry(title.InnerText);
-				doc.WriteLine(title.InnerText);
 
 				// render other subelements 
 				XmlNodeList body = topic.SelectNodes("*[local-name() != 'title']", mNsMgr);

@@ -184,7 +184,7 @@ namespace Jaltetor.TechWriter.Rtf
 		/// <param name="title">The title above the table of contents.</param>
 		public void WriteTableOfContents(string title)
 		{
-			WriteFieldPage(title, "TOC \\o \"1-3\" \\h \\z");
+			WriteFieldPage(title, "TOC \\o \"1-3\" \\h \\z", "table of contents");
 		}
 
 		/// <summary>
@@ -194,7 +194,7 @@ namespace Jaltetor.TechWriter.Rtf
 		/// <param name="title">The title above the index.</param>
 		public void WriteIndex(string title)
 		{
-			WriteFieldPage(title, "INDEX \\c \"2\"");
+			WriteFieldPage(title, "INDEX", "index");
 		}
 
 		/// <summary>
@@ -286,11 +286,12 @@ namespace Jaltetor.TechWriter.Rtf
 			return mAlignment == RtfTextAlignment.Right ? "\\qr" : "\\ql";
 		}
 
-		private void WriteFieldPage(string title, string instruction)
+		private void WriteFieldPage(string title, string instruction, string what)
 		{
 			mText.Append("\\page\\pard\\plain\\f0\\fs28\\b ").Append(Escape(title)).Append("\\par\r\n\\pard\\plain\\f0\\fs18 ");
-			// \flddirty asks Word to update the field when it opens the document.
-			mText.Append("{\\field\\flddirty{\\*\\fldinst ").Append(Escape(instruction)).Append("}{\\fldrslt }}\\par\r\n");
+			// \flddirty asks Word to update the field when it opens the document. LibreOffice keeps
+			// the field only if it has a result, so the result until then is a hint.
+			mText.Append("{\\field\\flddirty{\\*\\fldinst ").Append(Escape(instruction)).Append("}{\\fldrslt Update this field to build the ").Append(what).Append(".}}\\par\r\n");
 		}
 	}
 }
