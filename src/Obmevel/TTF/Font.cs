@@ -493,7 +493,7 @@ namespace Obmevel.TTF
             Reader reader = new Reader(_stream);
             _stream.Position = oldGlyfOffset;
 
-            for (int k = 0, count = glyphIds.Count; k < count; k++)
+            for (int k = 0; k < glyphIds.Count; k++)
             {
                 glyphIdNotDefined = glyphIds[k];
                 UInt32 glyphLength = GlyphLength(glyphIdNotDefined);
