@@ -673,6 +673,8 @@ namespace Jaltetor.TechWriter
 				mCloseProjectItem.Enabled = false;
 				mImportItem.Enabled = false;
 				mExportItem.Enabled = false;
+				mBuildMenu.Enabled = false;
+				mBarBuild.Enabled = false;
 			}
 			else
 			{

@@ -203,6 +203,7 @@ namespace Jaltetor.TechWriter
 			this.mIncludeAttributeDefinition.TabIndex = 11;
 			this.mIncludeAttributeDefinition.Text = "Include definition";
 			this.mIncludeAttributeDefinition.UseVisualStyleBackColor = true;
+			this.mIncludeAttributeDefinition.Click += new System.EventHandler(this.OnOptionClick);
 			// 
 			// mIncludeAttributeRestrictions
 			// 
@@ -213,6 +214,7 @@ namespace Jaltetor.TechWriter
 			this.mIncludeAttributeRestrictions.TabIndex = 10;
 			this.mIncludeAttributeRestrictions.Text = "Include restrictions";
 			this.mIncludeAttributeRestrictions.UseVisualStyleBackColor = true;
+			this.mIncludeAttributeRestrictions.Click += new System.EventHandler(this.OnOptionClick);
 			// 
 			// mIncludeAttributeEnumerations
 			// 
@@ -223,6 +225,7 @@ namespace Jaltetor.TechWriter
 			this.mIncludeAttributeEnumerations.TabIndex = 9;
 			this.mIncludeAttributeEnumerations.Text = "Include enumerations";
 			this.mIncludeAttributeEnumerations.UseVisualStyleBackColor = true;
+			this.mIncludeAttributeEnumerations.Click += new System.EventHandler(this.OnOptionClick);
 			// 
 			// mIncludeAttributeDefault
 			// 
@@ -414,6 +417,7 @@ namespace Jaltetor.TechWriter
 			this.mIncludeNamespaceDefinition.TabIndex = 1;
 			this.mIncludeNamespaceDefinition.Text = "Include namespace definitions";
 			this.mIncludeNamespaceDefinition.UseVisualStyleBackColor = true;
+			this.mIncludeNamespaceDefinition.Click += new System.EventHandler(this.OnOptionClick);
 			// 
 			// mContentModelOptionBox
 			// 
