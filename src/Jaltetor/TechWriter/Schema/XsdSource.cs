@@ -893,7 +893,7 @@ namespace Jaltetor.TechWriter.Schema
         private string LoadDefinition(string sourceUri, string name, string type)
         {
             if (sourceUri.StartsWith("file:///"))
-                sourceUri = sourceUri.Substring(8).Replace('/', '\\');
+                sourceUri = new Uri(sourceUri).LocalPath;
 
             if (mSchemaDocs.ContainsKey(sourceUri))
             {
