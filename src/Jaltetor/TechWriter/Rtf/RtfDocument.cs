@@ -200,9 +200,12 @@ namespace Jaltetor.TechWriter.Rtf
 		/// <summary>
 		/// Marks the current position as the page of an index entry.
 		/// </summary>
-		/// <param name="text">The entry's text.</param>
+		/// <param name="text">The entry's text; a blank text marks nothing.</param>
 		public void WriteIndexEntry(string text)
 		{
+			if (text.Trim().Length == 0)
+				return;
+
 			// A quote or a colon (which would start a subentry) is escaped in the field code.
 			mText.Append("{\\field{\\*\\fldinst XE \"").Append(Escape(text.Replace("\"", "\\\"").Replace(":", "\\:"))).Append("\"}{\\fldrslt }}");
 		}

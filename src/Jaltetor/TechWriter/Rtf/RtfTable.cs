@@ -188,10 +188,10 @@ namespace Jaltetor.TechWriter.Rtf
 		{
 			byte[] data = File.ReadAllBytes(fileName);
 
-			// Walk the JPEG segments up to a start-of-frame marker (C0 to CF but C4, C8, CC),
-			// which holds the height and width in pixels.
+			// Walk the segments after the start-of-image marker (FF D8) up to a start-of-frame
+			// marker (C0 to CF but C4, C8, CC), which holds the height and width in pixels.
 			int width = 0, height = 0;
-			for (int i = 2; data[0] == 0xFF && data[1] == 0xD8 && i + 8 < data.Length && data[i] == 0xFF; i += 2 + (data[i + 2] << 8 | data[i + 3]))
+			for (int i = 2; i + 8 < data.Length && data[0] == 0xFF && data[1] == 0xD8 && data[i] == 0xFF; i += 2 + (data[i + 2] << 8 | data[i + 3]))
 			{
 				byte marker = data[i + 1];
 				if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
