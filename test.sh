@@ -4,6 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build TechWriter.slnx -c Release -nologo -v q
+stubs/hhc/register.sh Release
 if [ -z "${DISPLAY:-}" ]; then
 	Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 &
 	XVFB_PID=$!

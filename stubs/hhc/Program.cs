@@ -1,8 +1,9 @@
 // Stand-in for Microsoft's HTML Help compiler hhc.exe (HTML Help Workshop), which can't be had on Linux.
 // It hands the project to Debian's chmcmd (package fp-utils) after rewriting what chmcmd reads
-// differently: backslashes become slashes and absolute [FILES] entries become relative to the
-// project's folder. Like hhc it takes the .hhp path as its one argument and exits with 1 on success
-// and 0 on failure; chmcmd's messages go to the project's "Error log file" when one is named.
+// differently: backslashes become slashes, absolute [FILES] entries become relative to the project's
+// folder, and the contents and index files leave [FILES]. Like hhc it takes the .hhp path as its one
+// argument and exits with 1 on success and 0 on failure; chmcmd's messages go to the project's
+// "Error log file" when one is named.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -40,6 +41,12 @@ namespace Hhc
                     log = Path.Combine(folder, text.Substring(15));
                 lines.Add(text);
             }
+
+            // chmcmd adds the contents and index files itself; listed in [FILES] too they would be stored twice.
+            lines.RemoveAll(delegate(string text)
+            {
+                return lines.Contains("Contents file=" + text) || lines.Contains("Index file=" + text);
+            });
 
             if (output == null)
             {

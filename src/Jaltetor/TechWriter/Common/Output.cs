@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Xml;
@@ -72,9 +73,24 @@ namespace Jaltetor.TechWriter.Common
 		/// </summary>
 		public virtual void LaunchViewer()
 		{
-			ProcessStartInfo info = new ProcessStartInfo(Path.Combine(OutputFolder, FileName));
+			string path = Path.Combine(OutputFolder, FileName);
+			ProcessStartInfo info = new ProcessStartInfo(path);
 			info.UseShellExecute = true;
-			Process.Start(info);
+			// Mono opens no documents through the shell; there the desktop's opener does it.
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				info = new ProcessStartInfo("xdg-open", "\"" + path + "\"");
+				info.UseShellExecute = false;
+			}
+
+			try
+			{
+				Process.Start(info);
+			}
+			catch (Win32Exception exc)
+			{
+				throw new InvalidOperationException("TechWriter was unable to open '" + path + "' for viewing:\n\n" + exc.Message);
+			}
 		}
 
 		/// <summary>
