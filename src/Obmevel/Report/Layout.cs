@@ -161,7 +161,7 @@ namespace Obmevel.Report
             if (watermark.Length > 0)
             {
                 Picture p = GetPicture(watermark);
-                float scale = Math.Min(1, Math.Min(Width / p.Width, (Top - Bottom) / p.Height));
+                float scale = Math.Min(Width / p.Width, (Top - Bottom) / p.Height);
                 DrawPicture(p, (PageWidth - p.Width * scale) / 2, (PageHeight - p.Height * scale) / 2, p.Width * scale, p.Height * scale);
             }
         }
