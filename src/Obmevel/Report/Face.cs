@@ -48,7 +48,7 @@ namespace Obmevel.Report
         #region Методы
 
         /// <summary>
-        /// Ищет файл fileName.ttf в папках шрифтов машины и загружает его
+        /// Ищет файл fileName.ttf в папках шрифтов машины и загружает его (null, если не найден)
         /// </summary>
         public static Face Open(string fileName, string resource)
         {
@@ -71,7 +71,15 @@ namespace Obmevel.Report
                         return (new Face(font, resource));
                 }
             }
-            throw new FileNotFoundException("The TrueType font " + fileName + ".ttf was not found in the font folders.", fileName + ".ttf");
+            return (null);
+        }
+
+        /// <summary>
+        /// Есть ли в шрифте глиф для символа
+        /// </summary>
+        public bool Has(char ch)
+        {
+            return (_font.GlyphId(ch) != 0);
         }
 
         /// <summary>
@@ -96,7 +104,7 @@ namespace Obmevel.Report
                 UInt16 gid = _font.GlyphId(ch);
                 if (!_font.ActiveGlyphs.Contains(gid))
                     _font.ActiveGlyphs.Add(gid);
-                if (!_used.ContainsKey(gid))
+                if (gid != 0 && !_used.ContainsKey(gid))
                     _used.Add(gid, ch);
                 sb.Append(gid.ToString("X4"));
             }

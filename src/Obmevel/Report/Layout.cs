@@ -81,7 +81,8 @@ namespace Obmevel.Report
         private const string Link = "0 0 0.6", Error = "0.75 0 0", Gray = "0.4 0.4 0.4";
 
         private readonly XmlElement _root;                                                  // Корень документа разметки
-        private readonly Face[] _faces;                                                     // Обычный, жирный, моноширинный
+        private readonly List<Face> _faces = new List<Face>();                              // Обычный, жирный, моноширинный, запасные
+        private readonly Dictionary<string, Face> _fallbacks = new Dictionary<string, Face>(); // Запасные шрифты по имени файла
         private readonly Dictionary<string, Picture> _pictures = new Dictionary<string, Picture>();
         private readonly Style _body;                                                       // Стиль основного текста
 
@@ -101,12 +102,13 @@ namespace Obmevel.Report
         public Layout(XmlElement root)
         {
             _root = root;
-            _faces = new Face[]
+            foreach (string name in new string[] { Attr(root, "font", "DejaVuSans"), Attr(root, "bold", "DejaVuSans-Bold"), Attr(root, "mono", "DejaVuSansMono") })
             {
-                Face.Open(Attr(root, "font", "DejaVuSans"), "F1"),
-                Face.Open(Attr(root, "bold", "DejaVuSans-Bold"), "F2"),
-                Face.Open(Attr(root, "mono", "DejaVuSansMono"), "F3")
-            };
+                Face face = Face.Open(name, "F" + (_faces.Count + 1));
+                if (face == null)
+                    throw new System.IO.FileNotFoundException("The TrueType font " + name + ".ttf was not found in the font folders.", name + ".ttf");
+                _faces.Add(face);
+            }
             _body = new Style { Face = _faces[0], Size = 9 };
         }
 
@@ -217,7 +219,7 @@ namespace Obmevel.Report
                         Style mono = new Style { Face = _faces[2], Size = 8 };
                         foreach (string text in e.InnerText.Replace("\r", "").Replace("\t", "    ").Split('\n'))
                         {
-                            pieces.Add(new Piece { Text = text, Style = mono, Width = mono.Face.Width(text, 8) });
+                            AddText(text, mono, pieces);
                             pieces.Add(new Piece { Break = true, Style = mono });
                         }
                         Place(Wrap(pieces, Width - 12), Margin + 12);
@@ -421,8 +423,7 @@ namespace Obmevel.Report
                     word.Append(ch);
                     continue;
                 }
-                if (word.Length > 0)
-                    pieces.Add(new Piece { Text = word.ToString(), Style = style, Width = style.Face.Width(word.ToString(), style.Size) });
+                AddText(word.ToString(), style, pieces);
                 word.Length = 0;
                 if (ch == '\n')
                     pieces.Add(new Piece { Break = true, Style = style });
@@ -432,6 +433,48 @@ namespace Obmevel.Report
             if (text.Length > 0 && !char.IsWhiteSpace(text[text.Length - 1]) && pieces.Count > 0 && pieces[pieces.Count - 1].Space)
                 pieces.RemoveAt(pieces.Count - 1);
             return (pieces);
+        }
+
+        /// <summary>
+        /// Добавляет текст без пробелов, деля его по шрифтам: символы, которых нет в шрифте стиля,
+        /// берутся из первого запасного шрифта (атрибут fallback), в котором они есть
+        /// </summary>
+        private void AddText(string text, Style style, List<Piece> pieces)
+        {
+            int start = 0;
+            Face current = null;
+            for (int i = 0; i <= text.Length; i++)
+            {
+                Face face = i == text.Length ? null : Cover(style.Face, text[i]);
+                if (i > start && face != current)
+                {
+                    string part = text.Substring(start, i - start);
+                    Style s = current == style.Face ? style : style.With(current, null, null);
+                    pieces.Add(new Piece { Text = part, Style = s, Width = current.Width(part, s.Size) });
+                    start = i;
+                }
+                current = face;
+            }
+        }
+
+        private Face Cover(Face face, char ch)
+        {
+            if (face.Has(ch) || char.IsWhiteSpace(ch) || char.IsControl(ch))
+                return (face);
+            foreach (string name in Attr(_root, "fallback", "DroidSansFallbackFull DroidSansFallback").Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                Face fallback;
+                if (!_fallbacks.TryGetValue(name, out fallback))
+                {
+                    fallback = Face.Open(name, "F" + (_faces.Count + 1));
+                    if (fallback != null)
+                        _faces.Add(fallback);
+                    _fallbacks.Add(name, fallback);
+                }
+                if (fallback != null && fallback.Has(ch))
+                    return (fallback);
+            }
+            return (face);
         }
 
         /// <summary>
@@ -604,7 +647,7 @@ namespace Obmevel.Report
             int[] pages = new int[_pages.Count];
             for (int i = 0; i < pages.Length; i++)
                 pages[i] = pdf.Reserve();
-            int[] faces = new int[_faces.Length];
+            int[] faces = new int[_faces.Count];
             for (int i = 0; i < faces.Length; i++)
                 faces[i] = pdf.Reserve();
             Dictionary<Picture, int> pictures = new Dictionary<Picture, int>();

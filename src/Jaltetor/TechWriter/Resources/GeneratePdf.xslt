@@ -11,7 +11,7 @@
 	<xsl:param name="license" select="'trial'"/>
 
 	<xsl:template match="/d:book">
-		<report title="{(d:preface/d:title | d:part/d:title)[1]}" footer="{d:titleabbrev}">
+		<report title="{(d:preface/d:title[normalize-space()] | d:part/d:title[normalize-space()])[1]}" footer="{d:titleabbrev}">
 			<xsl:if test="$includeBookmarks">
 				<xsl:attribute name="outline">true</xsl:attribute>
 			</xsl:if>
