@@ -56,6 +56,7 @@ namespace Obmevel.Report
             public List<Piece> Pieces = new List<Piece>();
             public float Ascent;
             public float Descent;
+            public float Indent;
             public float Height { get { return (Ascent + Descent); } }
         }
 
@@ -78,6 +79,7 @@ namespace Obmevel.Report
         #region Поля
 
         private const float PageWidth = 612, PageHeight = 792, Margin = 54, Top = 720, Bottom = 72, Width = PageWidth - 2 * Margin;
+        private const float Pad = 3;
         private const string Link = "0 0 0.6", Error = "0.75 0 0", Gray = "0.4 0.4 0.4";
 
         private readonly XmlElement _root;                                                  // Корень документа разметки
@@ -302,71 +304,84 @@ namespace Obmevel.Report
             if (sum <= 0)
                 return;
 
-            const float pad = 3;
             Style style = _body.With(null, null, null);
             style.Size = 8;
-            Style bold = style.With(_faces[1], null, null);
             List<XmlElement> header = new List<XmlElement>();
             foreach (XmlElement row in table.SelectNodes("row"))
             {
                 bool isHeader = row.GetAttribute("header") == "true";
-                XmlNodeList cells = row.SelectNodes("cell");
-                List<Line>[] content = new List<Line>[widths.Count];
-                float[] indents = new float[widths.Count];
-                float height = 0;
-                for (int i = 0; i < widths.Count; i++)
-                {
-                    XmlElement cell = i < cells.Count ? (XmlElement)cells[i] : null;
-                    float.TryParse(cell == null ? "" : cell.GetAttribute("indent"), NumberStyles.Float, CultureInfo.InvariantCulture, out indents[i]);
-                    content[i] = cell == null ? new List<Line>() :
-                        Wrap(Inline(cell, isHeader ? bold : style, new List<Piece>()), Width * widths[i] / sum - 2 * pad - indents[i]);
-                    float h = 0;
-                    content[i].ForEach(l => h += l.Height);
-                    height = Math.Max(height, h + 2 * pad);
-                }
-
-                if (_y - height < Bottom && _y < Top)
-                {
-                    NewPage();
-                    if (!isHeader)
-                        header.ForEach(h => Row(h, widths, sum, bold, true, pad));
-                }
+                List<Line>[] content = Cells(row, widths, sum, style, isHeader);
+                float first = 0;
+                foreach (List<Line> lines in content)
+                    first = Math.Max(first, lines.Count > 0 ? lines[0].Height : 0);
+                if (_y - first - 2 * Pad < Bottom && _y < Top)
+                    NewPage(header, widths, sum, style);
                 if (isHeader)
                     header.Add(row);
-                DrawRow(content, indents, widths, sum, height, isHeader, pad);
+                // строка таблицы, не помещающаяся на странице, продолжается на следующей
+                while (DrawRow(content, widths, sum, isHeader))
+                    NewPage(header, widths, sum, style);
             }
         }
 
-        private void Row(XmlElement row, List<float> widths, float sum, Style style, bool isHeader, float pad)
+        private void NewPage(List<XmlElement> header, List<float> widths, float sum, Style style)
+        {
+            NewPage();
+            foreach (XmlElement row in header)
+                DrawRow(Cells(row, widths, sum, style, true), widths, sum, true);
+        }
+
+        private List<Line>[] Cells(XmlElement row, List<float> widths, float sum, Style style, bool isHeader)
         {
             XmlNodeList cells = row.SelectNodes("cell");
             List<Line>[] content = new List<Line>[widths.Count];
-            float height = 0;
             for (int i = 0; i < widths.Count; i++)
             {
-                content[i] = i < cells.Count ? Wrap(Inline(cells[i], style, new List<Piece>()), Width * widths[i] / sum - 2 * pad) : new List<Line>();
-                float h = 0;
-                content[i].ForEach(l => h += l.Height);
-                height = Math.Max(height, h + 2 * pad);
+                XmlElement cell = i < cells.Count ? (XmlElement)cells[i] : null;
+                float indent;
+                float.TryParse(cell == null ? "" : cell.GetAttribute("indent"), NumberStyles.Float, CultureInfo.InvariantCulture, out indent);
+                content[i] = cell == null ? new List<Line>() :
+                    Wrap(Inline(cell, isHeader ? style.With(_faces[1], null, null) : style, new List<Piece>()), Width * widths[i] / sum - 2 * Pad - indent);
+                content[i].ForEach(l => l.Indent = indent);
             }
-            DrawRow(content, new float[widths.Count], widths, sum, height, isHeader, pad);
+            return (content);
         }
 
-        private void DrawRow(List<Line>[] content, float[] indents, List<float> widths, float sum, float height, bool shaded, float pad)
+        /// <summary>
+        /// Рисует строку таблицы, сколько ее поместится на странице; true, если часть строк ячеек осталась
+        /// </summary>
+        private bool DrawRow(List<Line>[] content, List<float> widths, float sum, bool shaded)
         {
-            float x = Margin;
+            float height = 0;
+            int[] counts = new int[widths.Count];
+            for (int pass = 0; pass < 2 && height == 0; pass++)
+            {
+                // второй проход, если ничего не поместилось: по строке каждой ячейки
+                for (int i = 0; i < widths.Count; i++)
+                {
+                    float h = 0;
+                    for (; counts[i] < content[i].Count && (pass == 1 && counts[i] == 0 || _y - h - content[i][counts[i]].Height - 2 * Pad >= Bottom); counts[i]++)
+                        h += content[i][counts[i]].Height;
+                    if (h > 0 || pass == 1)
+                        height = Math.Max(height, h + 2 * Pad);
+                }
+            }
+
+            bool rest = false;
+            float x = Margin, y = _y;
             for (int i = 0; i < widths.Count; i++)
             {
                 float w = Width * widths[i] / sum;
-                string rect = PdfFile.Num(x) + " " + PdfFile.Num(_y - height) + " " + PdfFile.Num(w) + " " + PdfFile.Num(height) + " re ";
+                string rect = PdfFile.Num(x) + " " + PdfFile.Num(y - height) + " " + PdfFile.Num(w) + " " + PdfFile.Num(height) + " re ";
                 _page.Content.Append(shaded ? "0.85 g " + rect + "B 0 g\n" : rect + "S\n");
-                float y = _y;
-                _y -= pad;
-                Draw(content[i], x + pad + indents[i]);
-                _y = y;
+                _y = y - Pad;
+                Draw(content[i].GetRange(0, counts[i]), x + Pad);
+                content[i].RemoveRange(0, counts[i]);
+                rest |= content[i].Count > 0;
                 x += w;
             }
-            _y -= height;
+            _y = y - height;
+            return (rest);
         }
 
         #endregion
@@ -577,7 +592,7 @@ namespace Obmevel.Report
             foreach (Line line in lines)
             {
                 float baseline = _y - line.Ascent;
-                float x = left;
+                float x = left + line.Indent;
                 for (int i = 0; i < line.Pieces.Count; )
                 {
                     Piece p = line.Pieces[i];
