@@ -135,6 +135,7 @@ namespace Jaltetor.TechWriter.Tests
 			SchemaProject project = new SchemaProject();
 			XsdSource po = Load<XsdSource>(project, "po", "order.xsd");
 			DtdSource lib = Load<DtdSource>(project, "lib", "library.dtd");
+			Load<XsdSource>(project, "cmn", "common.xsd").Filters.Add(new Filter("Complex Types", "cmn:Party"));
 			po.Filters.Add(new Filter("Elements", "po:in*"));
 			po.Filters.Add(new Filter("Simple Types", "*"));
 			lib.Filters.Add(new Filter("Elements", "b?x"));
@@ -151,6 +152,7 @@ namespace Jaltetor.TechWriter.Tests
 				Assert.Contains(id, ids);
 			Assert.DoesNotContain("EL-po_internal", ids);
 			Assert.DoesNotContain("EL-box", ids);
+			Assert.DoesNotContain("CT-cmn_Party", ids);
 			Assert.DoesNotContain(ids, id => id.StartsWith("ST-"));
 			foreach (XmlNode link in book.SelectNodes("//d:link", ns))
 				Assert.Contains(link.Attributes["linkend"].Value, ids);

@@ -635,6 +635,7 @@ namespace Jaltetor.TechWriter.Schema
 					// head lists every element that may stand in for it.
 					foreach (SchemaSource source in mSources)
 					{
+						source.ApplyFilters();
 						foreach (SchemaElement element in source.Elements)
 						{
 							if ((element.IsLocal == false) && (element.HeadName != null))
