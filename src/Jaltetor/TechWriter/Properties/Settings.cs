@@ -15,6 +15,15 @@ namespace Jaltetor.TechWriter.Properties {
             }
         }
         
+        // Mono's Save writes a value not changed since it was loaded as empty, which reads back as "" (the
+        // service addresses, the license key); marking each value changed makes it write them all.
+        protected override void OnSettingsSaving(object sender, global::System.ComponentModel.CancelEventArgs e) {
+            foreach (global::System.Configuration.SettingsPropertyValue value in this.PropertyValues) {
+                value.PropertyValue = value.PropertyValue;
+            }
+            base.OnSettingsSaving(sender, e);
+        }
+        
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool CallUpgrade {
