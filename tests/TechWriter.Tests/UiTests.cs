@@ -1,0 +1,191 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using Jaltetor.TechWriter.Common;
+using Jaltetor.TechWriter.Schema;
+using Xunit;
+
+namespace Jaltetor.TechWriter.Tests
+{
+	public class UiTests
+	{
+		// Keeps the DocBook text that SchemaProject.Build hands to its outputs.
+		class CaptureOutput : Output
+		{
+			public string Book;
+			public override void Publish(TechWriterLicense license, ISettings settings, string input)
+			{
+				Book = File.ReadAllText(input);
+			}
+		}
+
+		static string DataPath(string name)
+		{
+			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Ui", name);
+		}
+
+		static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true)[0];
+		}
+
+		// A project holding shop.xsd, loaded.
+		static SchemaProject ShopProject()
+		{
+			SchemaProject project = new SchemaProject();
+			XsdSource source = new XsdSource();
+			source.SchemaPath = DataPath("shop.xsd");
+			source.Name = "shop";
+			source.Load(project);
+			project.Sources.Add(source);
+			return project;
+		}
+
+		static string Build(SchemaProject project)
+		{
+			CaptureOutput output = new CaptureOutput();
+			output.Name = "capture";
+			project.Outputs.Add(output);
+			project.OutputPath = Path.GetTempPath();
+			project.Build(new TechWriterLicense("", "", LicenseType.Trial, 0), false);
+			return output.Book;
+		}
+
+		// Runs an action that shows a message box, closes the box, and gives its text.
+		static string CloseMessageBox(Action action)
+		{
+			string text = null;
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+				{
+					if (form.GetType().Name.Contains("MessageBox"))
+					{
+						text = form.Controls.Cast<Control>().Aggregate(form.Text, (s, c) => s + " " + c.Text);
+						form.Close();
+					}
+				}
+			};
+			timer.Start();
+			try { action(); } finally { timer.Stop(); }
+			return text;
+		}
+
+		[Fact]
+		public void SourceWizardAddsLoadedSchemaAndOffersItsImport()
+		{
+			SchemaProject project = new SchemaProject();
+			SourceWizard wizard = new SourceWizard(project, project.Sources);
+			wizard.OnPageNext();
+			Find<TextBox>(wizard, "mFileName").Text = DataPath("shop.xsd");
+			wizard.OnPageNext();
+			Assert.IsType<SourceNamePage>(wizard.Pages[wizard.CurrentPageIndex]);
+			Assert.False(wizard.LastPage);
+			wizard.OnPageNext();
+			Assert.IsType<DependenciesPage>(wizard.Pages[wizard.CurrentPageIndex]);
+			Assert.True(wizard.LastPage);
+			wizard.OnFinish();
+
+			Assert.Equal("Connected", wizard.Source.Status);
+			Assert.Equal("Xsd", wizard.Source.SourceType);
+			Assert.Contains("shop:basket", wizard.Source.GetTopLevelItems("Elements").Select(i => i.Name));
+			Assert.Equal(Path.GetFileName(DataPath("base.xsd")), Path.GetFileName(wizard.Dependencies.Single().Location));
+
+			// A project that has the import already is not offered it again.
+			project.Sources.Add(wizard.Dependencies[0]);
+			wizard = new SourceWizard(project, project.Sources);
+			wizard.OnPageNext();
+			Find<TextBox>(wizard, "mFileName").Text = DataPath("shop.xsd");
+			wizard.OnPageNext();
+			Assert.True(wizard.LastPage);
+		}
+
+		[Fact]
+		public void SourceWizardStaysOnTheFileStepForAFileThatIsNoSchema()
+		{
+			SchemaProject project = new SchemaProject();
+			SourceWizard wizard = new SourceWizard(project, project.Sources);
+			wizard.OnPageNext();
+			Find<TextBox>(wizard, "mFileName").Text = DataPath("bad.xsd");
+			string message = CloseMessageBox(wizard.OnPageNext);
+
+			Assert.Contains("Unable to load schema", message);
+			Assert.IsType<SchemaFilePage>(wizard.Pages[wizard.CurrentPageIndex]);
+			Assert.Null(wizard.Source);
+		}
+
+		[Fact]
+		public void AddOutputPageRefusesAnEmptyOrUsedName()
+		{
+			SchemaProject project = new SchemaProject();
+			project.Outputs.Add(new PdfOutput("PDF Document", "a"));
+			OutputWizard wizard = new OutputWizard(project);
+			wizard.Show();
+			Find<ListView>(wizard, "mItemList").Items[1].Selected = true;
+			TextBox name = Find<TextBox>(wizard, "mName");
+			Assert.Equal("PDF Document", name.Text);
+			Assert.False(wizard.NextPageReady);
+			name.Text = " ";
+			Assert.False(wizard.NextPageReady);
+			name.Text = "Manual";
+			Assert.True(wizard.NextPageReady);
+
+			wizard.OnFinish();
+			Assert.IsType<PdfOutput>(wizard.Output);
+			Assert.Equal("Manual", wizard.Output.Name);
+		}
+
+		[Fact]
+		public void FilterTabUncheckedElementIsLeftOutOfTheBuild()
+		{
+			SchemaProject project = ShopProject();
+			using (Form form = new Form())
+			{
+				FilterTab tab = new FilterTab();
+				form.Controls.Add(tab);
+				form.Show();
+				tab.Bind(project);
+				TreeNode elements = Find<TreeView>(tab, "mTree").Nodes[0].Nodes[0];
+				elements.Expand();
+				elements.Nodes.Cast<TreeNode>().Single(n => n.Text == "shop:coupon").Checked = false;
+			}
+			Filter filter = project.Sources[0].Filters.Single();
+			Assert.Equal("Elements", filter.ItemType);
+			Assert.Equal("shop:coupon", filter.ItemName);
+			string book = Build(project);
+			Assert.Contains("<refentrytitle>shop:basket</refentrytitle>", book);
+			Assert.DoesNotContain("<refentrytitle>shop:coupon</refentrytitle>", book);
+		}
+
+		[Fact]
+		public void AnnotateTabOverridesShowInTheBuild()
+		{
+			SchemaProject project = ShopProject();
+			using (Form form = new Form())
+			{
+				AnnotateTab tab = new AnnotateTab();
+				form.Controls.Add(tab);
+				form.Show();
+				tab.Bind(project);
+				TreeView tree = Find<TreeView>(tab, "mTree");
+				Find<TextBox>(tab, "mTitle").Text = "Shop Reference";
+				TreeNode basket = tree.Nodes[0].Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "shop:basket");
+				tree.SelectedNode = basket;
+				TextBox description = Find<TextBox>(tab, "mDescription");
+				Assert.Equal("A basket. ", description.Text);
+				description.Text = "Where goods wait.";
+			}
+			Assert.Equal("Shop Reference", project.Annotations.Single(a => a.ItemType == "Sources" && a.AnnotationType == AnnotationType.Title).Text);
+			Annotation annotation = project.Sources[0].Annotations.Single();
+			Assert.Equal("Elements|shop:basket|||Description", annotation.Key);
+			string book = Build(project);
+			Assert.Contains("Shop Reference", book);
+			Assert.Contains("Where goods wait.", book);
+			Assert.DoesNotContain(">A basket. <", book);
+		}
+	}
+}
