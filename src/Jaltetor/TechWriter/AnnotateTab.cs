@@ -162,7 +162,7 @@ namespace Jaltetor.TechWriter
 			this.mHint.Name = "mHint";
 			this.mHint.Size = new System.Drawing.Size(443, 28);
 			this.mHint.TabIndex = 5;
-			this.mHint.Text = "The text shown is the schema's own until you change it; clear a box to return to the schema's text.";
+			this.mHint.Text = "Shown is the schema's own text until you change it; clear a box to return to it.";
 			// 
 			// mMismatchPanel
 			// 

@@ -65,7 +65,7 @@ namespace Jaltetor.TechWriter
 			// mTreeLabel
 			// 
 			this.mTreeLabel.AutoSize = true;
-			this.mTreeLabel.Location = new System.Drawing.Point(3, 8);
+			this.mTreeLabel.Location = new System.Drawing.Point(3, 30);
 			this.mTreeLabel.Name = "mTreeLabel";
 			this.mTreeLabel.Size = new System.Drawing.Size(300, 13);
 			this.mTreeLabel.TabIndex = 0;
@@ -73,9 +73,8 @@ namespace Jaltetor.TechWriter
 			// 
 			// mAdvancedFilters
 			// 
-			this.mAdvancedFilters.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.mAdvancedFilters.AutoSize = true;
-			this.mAdvancedFilters.Location = new System.Drawing.Point(480, 6);
+			this.mAdvancedFilters.Location = new System.Drawing.Point(6, 6);
 			this.mAdvancedFilters.Name = "mAdvancedFilters";
 			this.mAdvancedFilters.Size = new System.Drawing.Size(250, 17);
 			this.mAdvancedFilters.TabIndex = 1;
@@ -88,9 +87,9 @@ namespace Jaltetor.TechWriter
 			this.mTree.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.mTree.CheckBoxes = true;
 			this.mTree.HideSelection = false;
-			this.mTree.Location = new System.Drawing.Point(6, 28);
+			this.mTree.Location = new System.Drawing.Point(6, 48);
 			this.mTree.Name = "mTree";
-			this.mTree.Size = new System.Drawing.Size(727, 371);
+			this.mTree.Size = new System.Drawing.Size(727, 351);
 			this.mTree.TabIndex = 2;
 			this.mTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.mTree_AfterCheck);
 			this.mTree.BeforeExpand += new System.Windows.Forms.TreeViewCancelEventHandler(this.mTree_BeforeExpand);
@@ -104,9 +103,9 @@ namespace Jaltetor.TechWriter
 			this.mAdvancedPanel.Controls.Add(this.mPattern);
 			this.mAdvancedPanel.Controls.Add(this.mAddButton);
 			this.mAdvancedPanel.Controls.Add(this.mRemoveButton);
-			this.mAdvancedPanel.Location = new System.Drawing.Point(6, 28);
+			this.mAdvancedPanel.Location = new System.Drawing.Point(6, 48);
 			this.mAdvancedPanel.Name = "mAdvancedPanel";
-			this.mAdvancedPanel.Size = new System.Drawing.Size(727, 371);
+			this.mAdvancedPanel.Size = new System.Drawing.Size(727, 351);
 			this.mAdvancedPanel.TabIndex = 3;
 			this.mAdvancedPanel.Visible = false;
 			// 
@@ -119,7 +118,7 @@ namespace Jaltetor.TechWriter
 			this.mFilterList.Location = new System.Drawing.Point(0, 0);
 			this.mFilterList.MultiSelect = false;
 			this.mFilterList.Name = "mFilterList";
-			this.mFilterList.Size = new System.Drawing.Size(727, 334);
+			this.mFilterList.Size = new System.Drawing.Size(727, 314);
 			this.mFilterList.TabIndex = 0;
 			this.mFilterList.UseCompatibleStateImageBehavior = false;
 			this.mFilterList.View = System.Windows.Forms.View.Details;
@@ -134,9 +133,9 @@ namespace Jaltetor.TechWriter
 			// 
 			this.mSourceBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.mSourceBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.mSourceBox.Location = new System.Drawing.Point(0, 344);
+			this.mSourceBox.Location = new System.Drawing.Point(0, 324);
 			this.mSourceBox.Name = "mSourceBox";
-			this.mSourceBox.Size = new System.Drawing.Size(180, 21);
+			this.mSourceBox.Size = new System.Drawing.Size(150, 21);
 			this.mSourceBox.TabIndex = 1;
 			this.mSourceBox.SelectedIndexChanged += new System.EventHandler(this.mSourceBox_SelectedIndexChanged);
 			// 
@@ -144,23 +143,23 @@ namespace Jaltetor.TechWriter
 			// 
 			this.mTypeBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.mTypeBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.mTypeBox.Location = new System.Drawing.Point(186, 344);
+			this.mTypeBox.Location = new System.Drawing.Point(156, 324);
 			this.mTypeBox.Name = "mTypeBox";
-			this.mTypeBox.Size = new System.Drawing.Size(150, 21);
+			this.mTypeBox.Size = new System.Drawing.Size(120, 21);
 			this.mTypeBox.TabIndex = 2;
 			// 
 			// mPattern
 			// 
 			this.mPattern.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.mPattern.Location = new System.Drawing.Point(342, 344);
+			this.mPattern.Location = new System.Drawing.Point(282, 324);
 			this.mPattern.Name = "mPattern";
-			this.mPattern.Size = new System.Drawing.Size(200, 20);
+			this.mPattern.Size = new System.Drawing.Size(170, 20);
 			this.mPattern.TabIndex = 3;
 			// 
 			// mAddButton
 			// 
 			this.mAddButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.mAddButton.Location = new System.Drawing.Point(548, 342);
+			this.mAddButton.Location = new System.Drawing.Point(458, 322);
 			this.mAddButton.Name = "mAddButton";
 			this.mAddButton.Size = new System.Drawing.Size(75, 23);
 			this.mAddButton.TabIndex = 4;
@@ -171,7 +170,7 @@ namespace Jaltetor.TechWriter
 			// mRemoveButton
 			// 
 			this.mRemoveButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.mRemoveButton.Location = new System.Drawing.Point(629, 342);
+			this.mRemoveButton.Location = new System.Drawing.Point(539, 322);
 			this.mRemoveButton.Name = "mRemoveButton";
 			this.mRemoveButton.Size = new System.Drawing.Size(75, 23);
 			this.mRemoveButton.TabIndex = 5;

@@ -51,8 +51,6 @@ namespace Jaltetor.TechWriter
 			// 
 			// OutputWizard
 			// 
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(484, 354);
 			this.Name = "AddDatabaseWizard";
 			this.Text = "AddDatabaseWizard";

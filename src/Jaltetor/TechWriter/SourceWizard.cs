@@ -58,8 +58,6 @@ namespace Jaltetor.TechWriter
 			// 
 			// SourceWizard
 			// 
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(484, 354);
 			this.Name = "SourceWizard";
 			this.Text = "Add New Schema";

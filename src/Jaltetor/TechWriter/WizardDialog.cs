@@ -498,6 +498,9 @@ namespace Jaltetor.TechWriter
 		/// </summary>
 		private void WizardDialog_Resize(object sender, EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the form before the originals are taken.
+			if (mOriginalHeight == 0)
+				return;
 			// Offsets are relative to the original size: a form 20 pixels taller moves the buttons
 			// and lower separator down 20 and makes the page panel 20 taller.
 			int vert = Height - mOriginalHeight;
