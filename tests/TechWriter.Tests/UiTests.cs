@@ -119,6 +119,24 @@ namespace Jaltetor.TechWriter.Tests
 		}
 
 		[Fact]
+		public void SourceWizardEditsACopySoThatCancelChangesNothing()
+		{
+			SchemaProject project = ShopProject();
+			Source original = project.Sources[0];
+			SourceWizard wizard = new SourceWizard(project, original);
+			wizard.Show();
+			wizard.OnPageNext();
+			Find<TextBox>(wizard, "mFriendlyName").Text = "Renamed";
+			Assert.Equal("shop", original.Name);
+			wizard.OnFinish();
+
+			Assert.NotSame(original, wizard.Source);
+			Assert.Equal("Renamed", wizard.Source.Name);
+			Assert.Equal("Connected", wizard.Source.Status);
+			Assert.Equal(original.GetTopLevelItems("Elements").Count, wizard.Source.GetTopLevelItems("Elements").Count);
+		}
+
+		[Fact]
 		public void AddOutputPageRefusesAnEmptyOrUsedName()
 		{
 			SchemaProject project = new SchemaProject();
