@@ -116,8 +116,7 @@ namespace Jaltetor.TechWriter.Tests
 			Assert.Equal(new object[] {"CDATA", "1.0", "The value must be 1.0."}, new object[] {version.TypeName, version.DefaultValue, version.Restrictions.Single()});
 			Assert.Equal(new object[] {"xml", "lang", "en", null}, new object[] {lang.Prefix, lang.LocalName, lang.DefaultValue, lang.Description});
 
-			SchemaSource dependency = (SchemaSource) Assert.Single(lib.GetDependencies());
-			Assert.Equal(Path.GetFullPath(DataPath("common.ent")), dependency.SchemaPath);
+			Assert.Empty(lib.GetDependencies());
 		}
 
 		[Theory]

@@ -21,7 +21,6 @@ namespace Jaltetor.TechWriter.Schema
 		private const int MaxDepth = 32;
 		private static readonly Regex EntityReference = new Regex(@"%([^\s%;]+);");
 
-		private List<string> mDependencies = new List<string>();
 		private Dictionary<string, string> mEntities;
 		private Dictionary<string, string> mExternalEntities;
 		private Dictionary<string, SchemaElement> mElementLookup;
@@ -61,7 +60,6 @@ namespace Jaltetor.TechWriter.Schema
 				mAttributeLookup = new Dictionary<string, SchemaAttribute>();
 				mContentSpecs = new Dictionary<string, string>();
 				mElementOrder = new List<string>();
-				mDependencies.Clear();
 				Elements.Clear();
 				Attributes.Clear();
 				ComplexTypes.Clear();
@@ -99,21 +97,12 @@ namespace Jaltetor.TechWriter.Schema
 		}
 
 		/// <summary>
-		/// Returns a source for each external DTD file that the last Load read, or none.
+		/// Returns none: the external files a DTD pulls in through parameter entities are parts of
+		/// it, read and documented with it, and most of them can't be read without its entities.
 		/// </summary>
 		public override List<Source> GetDependencies()
 		{
-			List<Source> depends = new List<Source>();
-
-			foreach (string path in mDependencies)
-			{
-				DtdSource source = new DtdSource();
-				source.Name = Path.GetFileNameWithoutExtension(path);
-				source.SchemaPath = path;
-				depends.Add(source);
-			}
-
-			return depends;
+			return new List<Source>();
 		}
 
 		private void Parse(string text, string file, int depth)
@@ -224,18 +213,10 @@ namespace Jaltetor.TechWriter.Schema
 				Parse(value, file, depth + 1);
 
 			else if (mExternalEntities.TryGetValue(name, out value))
-				Parse(ReadExternal(value), value, depth + 1);
+				Parse(File.ReadAllText(value), value, depth + 1);
 
 			else
 				throw new InvalidDataException(string.Format("The parameter entity '{0}' is not declared before its use in {1}.", name, file));
-		}
-
-		private string ReadExternal(string path)
-		{
-			if (!mDependencies.Contains(path) && (path != mMainPath))
-				mDependencies.Add(path);
-
-			return File.ReadAllText(path);
 		}
 
 		/// <summary>
@@ -258,7 +239,7 @@ namespace Jaltetor.TechWriter.Schema
 					return Expand(value, file, depth + 1);
 
 				if (mExternalEntities.TryGetValue(name, out value))
-					return Expand(ReadExternal(value), value, depth + 1);
+					return Expand(File.ReadAllText(value), value, depth + 1);
 
 				throw new InvalidDataException(string.Format("The parameter entity '{0}' is not declared before its use in {1}.", name, file));
 			});
