@@ -222,6 +222,9 @@ namespace Jaltetor.TechWriter
 		/// </summary>
 		private void AddDatabasePage_Resize(object sender, System.EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
+			if (mOriginalHeight == 0)
+				return;
 			int deltaH = this.Height - mOriginalHeight;
 			this.mItemList.Height = mOriginalItemListHeight + deltaH;
 			int deltaW = this.Width - mOriginalWidth;

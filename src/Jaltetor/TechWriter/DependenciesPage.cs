@@ -42,6 +42,9 @@ namespace Jaltetor.TechWriter
 
 		private void DependenciesPage_Resize(object sender, System.EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
+			if (mOriginalHeight == 0)
+				return;
 			// The list follows the page in both directions. For example, a page grown from 193 to
 			// 293 high makes the list 254 high.
 			int deltaHeight = this.Height - mOriginalHeight;

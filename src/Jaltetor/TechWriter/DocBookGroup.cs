@@ -93,6 +93,9 @@ namespace Jaltetor.TechWriter
 
 		private void DocBookGroup_Resize(object sender, System.EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
+			if (mOriginalWidth == 0)
+				return;
 			this.mFileName.Width = this.mOriginalBoxWidth + this.Width - this.mOriginalWidth;
 		}
 	}

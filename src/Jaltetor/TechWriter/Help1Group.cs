@@ -62,6 +62,9 @@ namespace Jaltetor.TechWriter
       }
       void Help1Group_Resize(object sender, EventArgs e)
       {
+         // Font scaling inside InitializeComponent resizes the control before the originals are taken.
+         if (mOriginalWidth == 0)
+            return;
          // For example, widening from 305 to 405 makes the file box 328 wide; height changes are
          // ignored.
          int widthDifference = Width - mOriginalWidth;

@@ -142,6 +142,9 @@ namespace Jaltetor.TechWriter
 
 		private void MainTabs_Resize(object sender, EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
+			if (mOriginalWidth == 0)
+				return;
 			int deltaWidth = this.Width - mOriginalWidth;
 			mBuildButton.Left = mOriginalButtonLeft + deltaWidth;
 			int deltaHeight = this.Height - mOriginalHeight;

@@ -147,6 +147,9 @@ namespace Jaltetor.TechWriter
 		/// </summary>
 		private void OutputTab_Resize(object sender, EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
+			if (mOriginalTabHeight == 0)
+				return;
 			int heightDifference = this.Height - this.mOriginalTabHeight;
 			this.mAddButton.Top         = this.mOriginalButtonTop + heightDifference;
 			this.mRemoveButton.Top      = this.mOriginalButtonTop + heightDifference;

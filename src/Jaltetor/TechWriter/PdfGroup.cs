@@ -159,6 +159,9 @@ namespace Jaltetor.TechWriter
 
 		private void PdfGroup_Resize(object sender, System.EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
+			if (mOriginalHeight == 0)
+				return;
 			int deltaH = this.Height - this.mOriginalHeight;
 			int deltaW = this.Width - this.mOriginalWidth;
 			this.mFileName.Width = this.mOriginalBoxWidth + deltaW;

@@ -138,6 +138,9 @@ namespace Jaltetor.TechWriter
 
 		private void RtfGroup_Resize(object sender, System.EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
+			if (mOriginalWidth == 0)
+				return;
 			this.mFileName.Width = this.mOriginalBoxWidth + this.Width - this.mOriginalWidth;
 		}
 	}

@@ -517,6 +517,9 @@ namespace Jaltetor.TechWriter
 
 		private void OptionsTab_Resize(object sender, EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
+			if (mOriginalTabWidth == 0)
+				return;
 			// Width gained or lost since construction, negative when the tab shrinks. Each column
 			// takes half of it; for example, a tab widened from 630 to 731 gives 101, so every box
 			// grows by 50, the right column moves 50 to the right, and the odd pixel is dropped.

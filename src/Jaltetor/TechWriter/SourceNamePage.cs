@@ -131,6 +131,9 @@ namespace Jaltetor.TechWriter
 		/// </summary>
 		private void DatabaseNamePage_Resize(object sender, EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
+			if (mOriginalWidth == 0)
+				return;
 			// Only width is adjusted: a page 50 pixels wider makes the text box 332 + 50 = 382
 			// wide.
 			int horiz = Width - mOriginalWidth;

@@ -402,6 +402,9 @@ namespace Jaltetor.TechWriter
 
       private void SourceTab_Resize(object sender, EventArgs e)
       {
+         // Font scaling inside InitializeComponent resizes the control before the originals are taken.
+         if (mOriginalTabHeight == 0)
+            return;
          // For example, a tab grown from 400 to 500 high makes the grid 405 high and moves the
          // buttons' top from 367 to 467.
          int heightDifference = Height - mOriginalTabHeight;

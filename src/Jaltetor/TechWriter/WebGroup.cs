@@ -202,6 +202,9 @@ namespace Jaltetor.TechWriter
 
 		private void WebGroup_Resize(object sender, System.EventArgs e)
 		{
+			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
+			if (mOriginalHeight == 0)
+				return;
 			int deltaH = this.Height - this.mOriginalHeight;
 			int deltaW = this.Width - this.mOriginalWidth;
 			this.mFileName.Width = this.mOriginalBoxWidth + deltaW;
