@@ -13,6 +13,8 @@ if [ -z "${DISPLAY:-}" ]; then
 	export DISPLAY=:99
 	sleep 1
 fi
+# The update server answers as version TW_UPDATE_VERSION (the program's own, 7.0.0.0, by default: no update).
+bash "$HERE/stubs/UpdateServer/start.sh" "${TW_UPDATE_VERSION:-7.0.0.0}" "${TW_REPORTS:-/tmp/techwriter-reports}"
 PROJECT=()
 [ $# -gt 0 ] && PROJECT=("$(realpath "$1")")
 MONO_IOMAP=all exec mono "$EXE" "${PROJECT[@]}"
