@@ -981,7 +981,8 @@ namespace Jaltetor.TechWriter
 		{
 			if (e.Error != null)
 			{
-				throw new BackgroundException(e.Error);
+				// Raised, not thrown: Mono drops an exception thrown from a posted callback, so ThreadException never saw it.
+				Application.OnThreadException(new BackgroundException(e.Error));
 			}
 		}
 

@@ -52,7 +52,14 @@ namespace Jaltetor.TechWriter
 			{
 				dialog.ShowDialog();
 			}
-			Application.Exit();
+			// Under Mono an Exit asked for inside a DoEvents loop (the build's wait) is lost and the process
+			// stays on without windows, so the program ends itself unless a form cancelled the exit.
+			System.ComponentModel.CancelEventArgs exit = new System.ComponentModel.CancelEventArgs();
+			Application.Exit(exit);
+			if (!exit.Cancel)
+			{
+				Environment.Exit(0);
+			}
 		}
 	}
 }
