@@ -160,6 +160,8 @@ namespace Jaltetor.TechWriter.Tests
 			Assert.Equal("Overridden remark.", book.SelectSingleNode("//d:reference[@xml:id='EL-po']//d:tr[d:td/d:link/@linkend='EL-po_note']/d:td[2]", ns).InnerText);
 			Assert.Equal("Anyone may borrow it.", book.SelectSingleNode("//d:refentry[@xml:id='AT-loan']//d:tr[d:td='open']/d:td[2]", ns).InnerText);
 			Assert.NotNull(book.SelectSingleNode("//d:refentry[@xml:id='CT-po_ItemType']//d:programlisting", ns));
+			// A reference's use="required" holds, though the global attribute it names has no use.
+			Assert.Equal("Yes", book.SelectSingleNode("//d:refentry[@xml:id='EL-po_order']//d:tr[d:td/d:link/@linkend='AT-cmn_code']/d:td[3]", ns).InnerText);
 
 			foreach (XmlNode row in book.SelectNodes("//d:tbody/d:tr", ns))
 				Assert.Equal(row.SelectNodes("ancestor::d:informaltable[1]/d:col", ns).Count, row.SelectNodes("d:td", ns).Count);

@@ -981,7 +981,8 @@ namespace Jaltetor.TechWriter
 		{
 			if (e.Error != null)
 			{
-				throw new BackgroundException(e.Error);
+				// Raised, not thrown: Mono drops an exception thrown here, where DoEvents runs this handler.
+				Application.OnThreadException(new BackgroundException(e.Error));
 			}
 		}
 

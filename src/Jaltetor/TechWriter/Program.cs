@@ -53,6 +53,9 @@ namespace Jaltetor.TechWriter
 				dialog.ShowDialog();
 			}
 			Application.Exit();
+			// Under Mono a nested DoEvents loop (a build's) swallows the quit message: end here once every form closed.
+			if (Application.OpenForms.Count == 0)
+				Environment.Exit(1);
 		}
 	}
 }

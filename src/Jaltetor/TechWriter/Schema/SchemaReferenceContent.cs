@@ -2187,7 +2187,7 @@ namespace Jaltetor.TechWriter.Schema
 
 				if (mProject.IncludeAttributeRequired) 
 				{
-					Content.WritePlainCell(writer, attrib.Required ? "Yes" : "No");
+					Content.WritePlainCell(writer, attribute.Required ? "Yes" : "No");
 				}
 
 				if (mProject.IncludeAttributeDefault) 

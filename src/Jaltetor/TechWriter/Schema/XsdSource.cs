@@ -1202,7 +1202,11 @@ namespace Jaltetor.TechWriter.Schema
             }
 
             else
+            {
+                // A reference says its own use; the global declaration it names has none.
+                schemaAttribute.Required = attribute.Use == XmlSchemaUse.Required;
                 return schemaAttribute;
+            }
 
             if (mAttributeLookup.ContainsKey(schemaAttribute.Name))
                 return (SchemaAttribute)mAttributeLookup[schemaAttribute.Name];
