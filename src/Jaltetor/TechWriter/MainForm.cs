@@ -981,7 +981,7 @@ namespace Jaltetor.TechWriter
 		{
 			if (e.Error != null)
 			{
-				// Raised, not thrown: Mono drops an exception thrown from a posted callback, so ThreadException never saw it.
+				// Raised, not thrown: Mono drops an exception thrown here, where DoEvents runs this handler.
 				Application.OnThreadException(new BackgroundException(e.Error));
 			}
 		}

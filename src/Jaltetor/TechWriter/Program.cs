@@ -52,14 +52,10 @@ namespace Jaltetor.TechWriter
 			{
 				dialog.ShowDialog();
 			}
-			// Under Mono an Exit asked for inside a DoEvents loop (the build's wait) is lost and the process
-			// stays on without windows, so the program ends itself unless a form cancelled the exit.
-			System.ComponentModel.CancelEventArgs exit = new System.ComponentModel.CancelEventArgs();
-			Application.Exit(exit);
-			if (!exit.Cancel)
-			{
-				Environment.Exit(0);
-			}
+			Application.Exit();
+			// Under Mono a nested DoEvents loop (a build's) swallows the quit message: end here once every form closed.
+			if (Application.OpenForms.Count == 0)
+				Environment.Exit(1);
 		}
 	}
 }
