@@ -18,7 +18,7 @@ namespace Obmevel.Report
     ///   topic (id, level, title) - тема с новой страницы: keyword*, затем блоки
     ///     heading, para, listing, bullet, table (widths="25 75") / row (header="true") / cell (indent);
     ///   index (title) - алфавитный указатель ключевых слов тем.
-    /// Строчные элементы в para, bullet и cell: текст, b, link (to), error, image (src), br.
+    /// Строчные элементы в para, bullet и cell: текст, link (to), error, image (src), br.
     /// </remarks>
     internal class Layout
     {
@@ -403,9 +403,6 @@ namespace Obmevel.Report
                     continue;
                 switch (e.Name)
                 {
-                    case "b":
-                        Inline(e, style.With(_faces[1], null, null), pieces);
-                        break;
                     case "link":
                         Inline(e, style.With(null, Link, e.GetAttribute("to")), pieces);
                         break;

@@ -8,7 +8,6 @@ namespace Obmevel.TTF
     internal struct HMetric
     {
         public UInt16 AdvanceWidth;                     // Ширина продвижения
-        public Int16 LeftSideBearing;                   // Левый отступ
     }
 
     /// <summary>
@@ -80,7 +79,7 @@ namespace Obmevel.TTF
             for (int i = 0; i < numberOfHMetrics; i++)
             {
                 _metrics[i].AdvanceWidth = reader.ReadUShort();
-                _metrics[i].LeftSideBearing = reader.ReadShort();
+                reader.ReadShort();                     // Левый отступ
             }
         }
 

@@ -9,10 +9,7 @@ namespace Obmevel.TTF
     {
         #region Поля
 
-        private Int32 _version;                         // Версия таблицы
         private Int32 _italicAngle;                     // Угол наклона курсива (Fixed 16.16)
-        private Int16 _underlinePosition;               // Положение линии подчеркивания
-        private Int16 _underlineThickness;              // Толщина линии подчеркивания
         private UInt32 _isFixedPitch;                   // Признак моноширинного шрифта
 
         #endregion
@@ -20,28 +17,10 @@ namespace Obmevel.TTF
         #region Свойства
 
         /// <summary>
-        /// Возвращает версию таблицы
-        /// </summary>
-        public Int32 Version
-        { get { return (_version); } }
-
-        /// <summary>
         /// Возвращает угол наклона курсива (Fixed 16.16)
         /// </summary>
         public Int32 ItalicAngle
         { get { return (_italicAngle); } }
-
-        /// <summary>
-        /// Возвращает положение линии подчеркивания
-        /// </summary>
-        public Int16 UnderlinePosition
-        { get { return (_underlinePosition); } }
-
-        /// <summary>
-        /// Возвращает толщину линии подчеркивания
-        /// </summary>
-        public Int16 UnderlineThickness
-        { get { return (_underlineThickness); } }
 
         /// <summary>
         /// Возвращает признак моноширинного шрифта (не 0)
@@ -59,10 +38,9 @@ namespace Obmevel.TTF
         /// <param name="reader">Ридер данных</param>
         public void Load(Reader reader)
         {
-            _version = reader.ReadInt();
+            reader.ReadInt();                           // Версия таблицы
             _italicAngle = reader.ReadInt();
-            _underlinePosition = reader.ReadShort();
-            _underlineThickness = reader.ReadShort();
+            reader.ReadUInt();                          // Положение и толщина линии подчеркивания
             _isFixedPitch = reader.ReadUInt();
         }
 
