@@ -205,5 +205,35 @@ namespace Jaltetor.TechWriter.Tests
 			Assert.Contains("Where goods wait.", book);
 			Assert.DoesNotContain(">A basket. <", book);
 		}
+
+		[Fact]
+		public void ContactSupportHandsItsAddressToTheDesktopOpener()
+		{
+			// A recording xdg-open, found first on PATH.
+			string folder = Path.Combine(Path.GetTempPath(), "tw-opener-" + Guid.NewGuid().ToString("N"));
+			string record = Path.Combine(folder, "opened");
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "xdg-open"), "#!/bin/sh\nprintf '%s' \"$1\" > \"" + record + ".part\" && mv \"" + record + ".part\" \"" + record + "\"\n");
+			System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(folder, "xdg-open") + "\"").WaitForExit();
+			string path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+			try
+			{
+				using (MainForm form = new MainForm(null))
+				{
+					((ToolStripMenuItem)Find<MenuStrip>(form, "mMainMenu").Items["mHelpMenu"]).DropDownItems["mContactSupportItem"].PerformClick();
+					foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+						open.Close();
+				}
+				for (int wait = 0; wait < 100 && !File.Exists(record); wait++)
+					System.Threading.Thread.Sleep(100);
+				Assert.Equal("mailto:support@vendor.example?subject=TechWriter 2007 for XML Schemas Support Request", File.ReadAllText(record));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", path);
+				Directory.Delete(folder, true);
+			}
+		}
 	}
 }

@@ -32,12 +32,12 @@ namespace Jaltetor.TechWriter
 
         private void mDataLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.jaltetor.example/error-reports.aspx");
+            Output.Open("http://www.jaltetor.example/error-reports.aspx");
         }
 
         private void mWhyLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.jaltetor.example/error-reports.aspx");
+            Output.Open("http://www.jaltetor.example/error-reports.aspx");
         }
 
         private void mOkayButton_Click(object sender, EventArgs e)
@@ -99,7 +99,7 @@ namespace Jaltetor.TechWriter
                     && Uri.TryCreate(action, UriKind.Absolute, out actionUri)
                     && actionUri.Scheme == Uri.UriSchemeHttp)
                 {
-                    System.Diagnostics.Process.Start(actionUri.AbsoluteUri);
+                    Output.Open(actionUri.AbsoluteUri);
                 }
                 else
                 {

@@ -1190,12 +1190,12 @@ namespace Jaltetor.TechWriter
 
 		private void mContactSupportItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("mailto:support@vendor.example?subject=TechWriter 2007 for XML Schemas Support Request");
+			Output.Open("mailto:support@vendor.example?subject=TechWriter 2007 for XML Schemas Support Request");
 		}
 
 		private void mVisitJaltetorItem_Click(object sender, EventArgs e)
 		{
-			Process.Start("http://www.vendor.example/");
+			Output.Open("http://www.vendor.example/");
 		}
 	}
 }

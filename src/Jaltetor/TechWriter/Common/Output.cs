@@ -74,23 +74,27 @@ namespace Jaltetor.TechWriter.Common
 		public virtual void LaunchViewer()
 		{
 			string path = Path.Combine(OutputFolder, FileName);
-			ProcessStartInfo info = new ProcessStartInfo(path);
-			info.UseShellExecute = true;
-			// Mono opens no documents through the shell; there the desktop's opener does it.
-			if (Environment.OSVersion.Platform == PlatformID.Unix)
-			{
-				info = new ProcessStartInfo("xdg-open", "\"" + path + "\"");
-				info.UseShellExecute = false;
-			}
-
 			try
 			{
-				Process.Start(info);
+				Open(path);
 			}
 			catch (Win32Exception exc)
 			{
 				throw new InvalidOperationException("TechWriter was unable to open '" + path + "' for viewing:\n\n" + exc.Message);
 			}
+		}
+
+		/// <summary>
+		/// Opens a file or an address (http:, mailto:) with the desktop's handler for it.
+		/// </summary>
+		/// <param name="target">The path or address to open.</param>
+		public static void Open(string target)
+		{
+			// Mono hands neither documents nor addresses to the shell; there the desktop's opener does it.
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				Process.Start(new ProcessStartInfo("xdg-open", "\"" + target + "\"") { UseShellExecute = false });
+			else
+				Process.Start(target);
 		}
 
 		/// <summary>
