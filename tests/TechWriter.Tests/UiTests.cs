@@ -209,7 +209,18 @@ namespace Jaltetor.TechWriter.Tests
 		[Fact]
 		public void ContactSupportHandsItsAddressToTheDesktopOpener()
 		{
-			// A recording xdg-open, found first on PATH.
+			Assert.Equal("mailto:support@vendor.example?subject=TechWriter 2007 for XML Schemas Support Request", OpenedFromHelpMenu("mContactSupportItem"));
+		}
+
+		[Fact]
+		public void HelpContentsHandsTheManualToTheDesktopOpener()
+		{
+			Assert.Equal(Path.Combine(Application.StartupPath, "TechWriterXSE.chm"), OpenedFromHelpMenu("mContentsItem"));
+		}
+
+		/// <summary>Clicks a Help menu item of MainForm and returns what reached a recording xdg-open, found first on PATH.</summary>
+		private static string OpenedFromHelpMenu(string itemName)
+		{
 			string folder = Path.Combine(Path.GetTempPath(), "tw-opener-" + Guid.NewGuid().ToString("N"));
 			string record = Path.Combine(folder, "opened");
 			Directory.CreateDirectory(folder);
@@ -221,13 +232,13 @@ namespace Jaltetor.TechWriter.Tests
 			{
 				using (MainForm form = new MainForm(null))
 				{
-					((ToolStripMenuItem)Find<MenuStrip>(form, "mMainMenu").Items["mHelpMenu"]).DropDownItems["mContactSupportItem"].PerformClick();
+					((ToolStripMenuItem)Find<MenuStrip>(form, "mMainMenu").Items["mHelpMenu"]).DropDownItems[itemName].PerformClick();
 					foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
 						open.Close();
 				}
 				for (int wait = 0; wait < 100 && !File.Exists(record); wait++)
 					System.Threading.Thread.Sleep(100);
-				Assert.Equal("mailto:support@vendor.example?subject=TechWriter 2007 for XML Schemas Support Request", File.ReadAllText(record));
+				return File.ReadAllText(record);
 			}
 			finally
 			{

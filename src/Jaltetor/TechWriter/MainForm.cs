@@ -896,17 +896,27 @@ namespace Jaltetor.TechWriter
 
 		private void mSearchItem_Click(object sender, EventArgs e)
 		{
-			Help.ShowHelp(this, Application.StartupPath + "\\TechWriterXSE.chm", HelpNavigator.Find, "");
+			// Mono's Help.ShowHelp does nothing; there the manual goes to the desktop's CHM viewer.
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				Output.Open(Path.Combine(Application.StartupPath, "TechWriterXSE.chm"));
+			else
+				Help.ShowHelp(this, Application.StartupPath + "\\TechWriterXSE.chm", HelpNavigator.Find, "");
 		}
 
 		private void mContentsItem_Click(object sender, EventArgs e)
 		{
-			Help.ShowHelp(this, Application.StartupPath + "\\TechWriterXSE.chm", HelpNavigator.TableOfContents);
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				Output.Open(Path.Combine(Application.StartupPath, "TechWriterXSE.chm"));
+			else
+				Help.ShowHelp(this, Application.StartupPath + "\\TechWriterXSE.chm", HelpNavigator.TableOfContents);
 		}
 
 		private void mIndexItem_Click(object sender, EventArgs e)
 		{
-			Help.ShowHelp(this, Application.StartupPath + "\\TechWriterXSE.chm", HelpNavigator.Index);
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				Output.Open(Path.Combine(Application.StartupPath, "TechWriterXSE.chm"));
+			else
+				Help.ShowHelp(this, Application.StartupPath + "\\TechWriterXSE.chm", HelpNavigator.Index);
 		}
 
 		private void mViewOutput_Click(object sender, EventArgs e)
