@@ -896,27 +896,26 @@ namespace Jaltetor.TechWriter
 
 		private void mSearchItem_Click(object sender, EventArgs e)
 		{
-			// Mono's Help.ShowHelp does nothing; there the manual goes to the desktop's CHM viewer.
-			if (Environment.OSVersion.Platform == PlatformID.Unix)
-				Output.Open(Path.Combine(Application.StartupPath, "TechWriterXSE.chm"));
-			else
-				Help.ShowHelp(this, Application.StartupPath + "\\TechWriterXSE.chm", HelpNavigator.Find, "");
+			ShowManual(HelpNavigator.Find, "");
 		}
 
 		private void mContentsItem_Click(object sender, EventArgs e)
 		{
-			if (Environment.OSVersion.Platform == PlatformID.Unix)
-				Output.Open(Path.Combine(Application.StartupPath, "TechWriterXSE.chm"));
-			else
-				Help.ShowHelp(this, Application.StartupPath + "\\TechWriterXSE.chm", HelpNavigator.TableOfContents);
+			ShowManual(HelpNavigator.TableOfContents, null);
 		}
 
 		private void mIndexItem_Click(object sender, EventArgs e)
 		{
+			ShowManual(HelpNavigator.Index, null);
+		}
+
+		private void ShowManual(HelpNavigator navigator, object parameter)
+		{
+			// Mono's Help.ShowHelp does nothing; there the manual goes to the desktop's CHM viewer.
 			if (Environment.OSVersion.Platform == PlatformID.Unix)
 				Output.Open(Path.Combine(Application.StartupPath, "TechWriterXSE.chm"));
 			else
-				Help.ShowHelp(this, Application.StartupPath + "\\TechWriterXSE.chm", HelpNavigator.Index);
+				Help.ShowHelp(this, Application.StartupPath + "\\TechWriterXSE.chm", navigator, parameter);
 		}
 
 		private void mViewOutput_Click(object sender, EventArgs e)
