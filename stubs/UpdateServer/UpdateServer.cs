@@ -2,8 +2,9 @@
 // callers alone (MainForm.CheckForUpdates and ExceptionDialog.SendReport, through the SOAP proxies in
 // ProductUpdate/ProductUpdate.cs and CrashReport/CrashReport.cs).
 //   mono UpdateServer.exe <version> <report folder> [port]     (port 8731 by default, on 127.0.0.1 only)
-// GetLatestVersion answers <version>, read as System.Version reads it (Major.Minor.Build.Revision), each field
-// under its own name, as MainForm compares them with the assembly's version.
+// GetLatestVersion answers <version>, written as the assembly's version is: its third number is answered as
+// GetLatestVersionRevision and its fourth as GetLatestVersionBuild, as MainForm shows ("Major.Minor.Revision
+// Build N") and compares them.
 // GetLatestDownload answers the address of /download/TechWriterSetup.txt, a small file served here.
 // Send stores each report as a file in <report folder> and answers with a status.
 using System;
@@ -84,8 +85,8 @@ namespace UpdateServer
 					"GetLatestVersionSuccessful", "true",
 					"GetLatestVersionMajor", mVersion.Major.ToString(),
 					"GetLatestVersionMinor", mVersion.Minor.ToString(),
-					"GetLatestVersionRevision", Math.Max(mVersion.Revision, 0).ToString(),
-					"GetLatestVersionBuild", Math.Max(mVersion.Build, 0).ToString());
+					"GetLatestVersionRevision", Math.Max(mVersion.Build, 0).ToString(),
+					"GetLatestVersionBuild", Math.Max(mVersion.Revision, 0).ToString());
 			}
 			else if (name == "GetLatestDownloadRequest")
 			{

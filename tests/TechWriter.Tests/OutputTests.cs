@@ -2,9 +2,11 @@ using System;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using System.Xml;
 using Jaltetor.TechWriter.Common;
 using Jaltetor.TechWriter.Schema;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Jaltetor.TechWriter.Tests
@@ -56,6 +58,31 @@ namespace Jaltetor.TechWriter.Tests
 			foreach (string topic in Topics)
 				Assert.Contains("/" + topic + ".html", chm);
 			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void Help1BuildWaitsOutACompilerThatWritesMoreThanAPipeHolds()
+		{
+			// A compiler, registered where the program looks for one, that writes 1 MB to each stream and succeeds as hhc does.
+			string compiler = Path.Combine(Path.GetTempPath(), "tw-hhc-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(compiler);
+			File.WriteAllText(Path.Combine(compiler, "hhc.exe"), "#!/bin/sh\nyes warning | head -c 1048576\nyes warning | head -c 1048576 >&2\nexit 1\n");
+			System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(compiler, "hhc.exe") + "\"").WaitForExit();
+			RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\hhw.exe");
+			object registered = key.GetValue("Path");
+			key.SetValue("Path", compiler);
+			try
+			{
+				Task<string> build = Task.Run(() => Build(new Help1Output("Help", "shop")));
+				Assert.True(build.Wait(TimeSpan.FromSeconds(60)), "the build still waits on the compiler");
+				Directory.Delete(build.Result, true);
+			}
+			finally
+			{
+				key.SetValue("Path", registered);
+				key.Close();
+				Directory.Delete(compiler, true);
+			}
 		}
 
 		[Fact]

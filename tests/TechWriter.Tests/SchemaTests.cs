@@ -69,6 +69,8 @@ namespace Jaltetor.TechWriter.Tests
 		public void XsdWithImportListsItsItemsAndGivesTheImportAsDependency()
 		{
 			XsdSource po = Load<XsdSource>(new SchemaProject(), "po", "order.xsd");
+			// Loading leaves the schema file free for others to open.
+			new FileStream(DataPath("order.xsd"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
 
 			Assert.Equal(new[] {"po:customer", "po:internal", "po:item", "po:note", "po:order", "po:sku"}, Names(po.Elements));
 			Assert.Equal(new[] {"po:qty", "po:status"}, Names(po.Attributes));

@@ -56,7 +56,7 @@ namespace Jaltetor.TechWriter.Tests
 			{
 				GetLatestVersionResponseType response = LatestVersion(server);
 				Assert.True(response.GetLatestVersionSuccessful);
-				Assert.Equal(Current, new Version(response.GetLatestVersionMajor, response.GetLatestVersionMinor, response.GetLatestVersionBuild, response.GetLatestVersionRevision));
+				Assert.Equal(Current, new Version(response.GetLatestVersionMajor, response.GetLatestVersionMinor, response.GetLatestVersionRevision, response.GetLatestVersionBuild));
 			}
 		}
 
@@ -66,8 +66,8 @@ namespace Jaltetor.TechWriter.Tests
 			using (Server server = new Server(new Version(Current.Major, Current.Minor, Current.Build + 1, Current.Revision)))
 			{
 				GetLatestVersionResponseType response = LatestVersion(server);
-				Assert.Equal(Current.Build + 1, response.GetLatestVersionBuild);
-				Assert.Equal(Current.Revision, response.GetLatestVersionRevision);
+				Assert.Equal(Current.Build + 1, response.GetLatestVersionRevision);
+				Assert.Equal(Current.Revision, response.GetLatestVersionBuild);
 				ProductUpdate.ProductUpdate service = new ProductUpdate.ProductUpdate { Url = server.Site + "/ProductUpdate.asmx" };
 				GetLatestDownloadResponseType download = service.GetLatestDownload(new GetLatestDownloadRequestType { GetLatestDownloadProductCode = "TW07XSE" });
 				Assert.True(download.GetLatestDownloadSuccessful);

@@ -26,7 +26,7 @@ namespace Jaltetor.TechWriter.Tests
 			Assert.Equal(1.164062f, font.Height, 5);
 			Assert.Equal(FontStyle.Regular, font.Style);
 			Descriptor d = font.Descriptor;
-			Assert.Equal(new[] { 0x20, 760, -240, 86, -1021, -463, 2814, 1695 },
+			Assert.Equal(new[] { 0x20, 760, -240, 88, -1021, -463, 2814, 1695 },
 				new[] { (int)d.FontFlags, d.FontAscent, d.FontDescent, d.FontStemVertical, d.FontBBox.X, d.FontBBox.Y, d.FontBBox.Width, d.FontBBox.Height });
 			// 'A', А, ж, € and U+F6C5, whose idDelta wraps past 65535
 			Assert.Equal(new[] { 36, 933, 971, 2948, 5040 }, new[] { 'A', '\u0410', '\u0436', '\u20AC', '\uF6C5' }.Select(c => (int)font.GlyphId(c)));
@@ -45,6 +45,20 @@ namespace Jaltetor.TechWriter.Tests
 			Assert.Equal(flags, (int)font.Descriptor.FontFlags);
 			Assert.Equal(angle, (int)font.Descriptor.FontItalicAngle);
 			Assert.Equal(widthOfZhe, font.GlyphWidth('\u0436'));
+		}
+
+		[Fact]
+		public void GlyphsPastTheLastHorizontalMetricTakeItsAdvance()
+		{
+			// DejaVu Sans, proportional, with its hhea numberOfHMetrics cut to 37: 'A' is glyph 36, 'B' 37 and 'C' 38.
+			byte[] bytes = File.ReadAllBytes(FontFolder + "DejaVuSans.ttf");
+			int hhea = Enumerable.Range(0, bytes[4] << 8 | bytes[5]).Select(i => 12 + 16 * i)
+				.Where(r => System.Text.Encoding.ASCII.GetString(bytes, r, 4) == "hhea")
+				.Select(r => bytes[r + 8] << 24 | bytes[r + 9] << 16 | bytes[r + 10] << 8 | bytes[r + 11]).Single();
+			bytes[hhea + 34] = 0;
+			bytes[hhea + 35] = 37;
+			Font font = new Font(new MemoryStream(bytes));
+			Assert.Equal(new[] { 684, 684, 684 }, "ABC".Select(font.GlyphWidth));
 		}
 
 		[Fact]

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Jaltetor.TechWriter.Common;
@@ -53,26 +55,54 @@ namespace Jaltetor.TechWriter.Tests
 			return output.Book;
 		}
 
-		// Runs an action that shows a message box, closes the box, and gives its text.
-		static string CloseMessageBox(Action action)
+		// Runs an action that shows dialogs: a message box is answered with the button given, any other dialog is
+		// cancelled. Gives each dialog's title and its controls' text (a message box's buttons), in the order they came.
+		static string[] AnswerDialogs(string button, Action action)
 		{
-			string text = null;
+			List<string> dialogs = new List<string>();
 			Timer timer = new Timer();
 			timer.Interval = 200;
 			timer.Tick += delegate
 			{
-				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
 				{
-					if (form.GetType().Name.Contains("MessageBox"))
-					{
-						text = form.Controls.Cast<Control>().Aggregate(form.Text, (s, c) => s + " " + c.Text);
+					dialogs.Add(form.Controls.Cast<Control>().Aggregate(form.Text, (s, c) => s + " " + c.Text));
+					Button answer = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
+					if (form.GetType().Name.Contains("MessageBox") && answer != null)
+						answer.PerformClick();
+					else
 						form.Close();
-					}
 				}
 			};
 			timer.Start();
 			try { action(); } finally { timer.Stop(); }
-			return text;
+			return dialogs.ToArray();
+		}
+
+		[Fact]
+		public void CancellingTheSaveDialogKeepsTheProjectOpenAndStopsTheBuild()
+		{
+			using (MainForm form = new MainForm(null))
+			{
+				MenuStrip menu = Find<MenuStrip>(form, "mMainMenu");
+				ToolStripItemCollection file = ((ToolStripMenuItem)menu.Items["mFileMenu"]).DropDownItems;
+				file["mNewProjectItem"].PerformClick();
+				SchemaProject project = (SchemaProject)typeof(MainForm).GetField("mProject", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				project.Outputs.Add(new DocBookOutput("Book", "book"));
+				project.IsDirty = true;
+
+				// Yes to saving the changes, then Cancel in the save dialog: the project stays open.
+				string[] dialogs = AnswerDialogs("Yes", file["mCloseProjectItem"].PerformClick);
+				Assert.Equal("TechWriter Yes No Cancel", dialogs[0]);
+				Assert.Equal(2, dialogs.Length);
+				Assert.True(file["mCloseProjectItem"].Enabled);
+
+				// Yes to saving before the build, then Cancel: nothing more is asked and nothing is built.
+				dialogs = AnswerDialogs("Yes", ((ToolStripMenuItem)menu.Items["mBuildMenu"]).DropDownItems["mBuildProjectItem"].PerformClick);
+				Assert.Equal("Project needs saved Yes No", dialogs[0]);
+				Assert.Equal(2, dialogs.Length);
+				Assert.Null(project.Path);
+			}
 		}
 
 		[Fact]
@@ -111,7 +141,7 @@ namespace Jaltetor.TechWriter.Tests
 			SourceWizard wizard = new SourceWizard(project, project.Sources);
 			wizard.OnPageNext();
 			Find<TextBox>(wizard, "mFileName").Text = DataPath("bad.xsd");
-			string message = CloseMessageBox(wizard.OnPageNext);
+			string message = AnswerDialogs("OK", wizard.OnPageNext).Single();
 
 			Assert.Contains("Unable to load schema", message);
 			Assert.IsType<SchemaFilePage>(wizard.Pages[wizard.CurrentPageIndex]);

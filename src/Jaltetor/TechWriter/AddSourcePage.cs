@@ -173,7 +173,7 @@ namespace Jaltetor.TechWriter
 				{
 					return mItemList.SelectedItems[0].Name;
 				}
-				else if (mItemList.Items[0].Selected)
+				else if (mItemList.Items.Count > 0 && mItemList.Items[0].Selected)
 				{
                     return mItemList.Items[0].Name;
 				}

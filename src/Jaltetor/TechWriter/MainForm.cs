@@ -278,6 +278,10 @@ namespace Jaltetor.TechWriter
 				if (result == DialogResult.Yes)
 				{
 					SaveProjectAs();
+					if (mProject.Name == null)
+					{
+						return;
+					}
 				}
 				else
 				{
@@ -365,6 +369,10 @@ namespace Jaltetor.TechWriter
 				if (result == DialogResult.Yes)
 				{
 					SaveProjectAs();
+					if (mProject.Name == null)
+					{
+						return;
+					}
 				}
 				else
 				{
@@ -505,6 +513,10 @@ namespace Jaltetor.TechWriter
 				else if (result == DialogResult.Yes)
 				{
 					SaveProject();
+					if (mProject.IsDirty)
+					{
+						return false;
+					}
 				}
 			}
 			mProject = null;
@@ -1030,13 +1042,13 @@ namespace Jaltetor.TechWriter
 						}
 						else if (response.GetLatestVersionMinor == version.Minor)
 						{
-							if (response.GetLatestVersionRevision > version.Revision)
+							if (response.GetLatestVersionRevision > version.Build)
 							{
 								update = true;
 							}
-							else if (response.GetLatestVersionRevision == version.Revision)
+							else if (response.GetLatestVersionRevision == version.Build)
 							{
-								if (response.GetLatestVersionBuild > version.Build)
+								if (response.GetLatestVersionBuild > version.Revision)
 								{
 									update = true;
 								}
@@ -1066,6 +1078,10 @@ namespace Jaltetor.TechWriter
 						else if (result == DialogResult.Yes)
 						{
 							SaveProject();
+							if (mProject.IsDirty)
+							{
+								return;
+							}
 						}
 					}
 					GetLatestDownloadRequestType downloadRequest = new GetLatestDownloadRequestType();

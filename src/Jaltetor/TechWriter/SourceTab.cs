@@ -294,7 +294,7 @@ namespace Jaltetor.TechWriter
             mProject.IsDirty = true;
             UpdateUI();
          }
-
+         form.Dispose();
       }
 
       /// <summary>
@@ -358,6 +358,7 @@ namespace Jaltetor.TechWriter
             mProject.IsDirty = true;
             UpdateUI();
          }
+         form.Dispose();
       }
 
       /// <summary>

@@ -233,9 +233,9 @@ namespace Obmevel.TTF
                 _descriptor.FontDescent = ValueToPoints(_tableOS2.STypoDescender, true);
                 
                 if (_tableOS2.SCapHeight > 0)
-                    _descriptor.FontCapHeight = _tableOS2.SCapHeight;
+                    _descriptor.FontCapHeight = ValueToPoints(_tableOS2.SCapHeight, true);
 
-                float weight = _tableOS2.USWeightClass / 65;
+                float weight = _tableOS2.USWeightClass / 65f;
                 _descriptor.FontStemVertical = (int)(50 + weight * weight + .5f);
 
                 int xMin = ValueToPoints(_tableHead.XMin, true);
@@ -309,7 +309,7 @@ namespace Obmevel.TTF
                             {
                                 if (gid < numberOfHMetrics)
                                     _glyphWidths.Add(ch, ValueToPoints(_tableHMtx.Metrics[gid].AdvanceWidth, false));
-                                else if (isFixedPitch && (numberOfHMetrics > 0))
+                                else if (numberOfHMetrics > 0)
                                     _glyphWidths.Add(ch, ValueToPoints(_tableHMtx.Metrics[numberOfHMetrics - 1].AdvanceWidth, false));
                                 else
                                     _glyphWidths.Add(ch, 1000);
@@ -332,7 +332,7 @@ namespace Obmevel.TTF
                         {
                             if (gid < numberOfHMetrics)
                                 _glyphWidths.Add(ch, ValueToPoints(_tableHMtx.Metrics[gid].AdvanceWidth, false));
-                            else if (isFixedPitch && (numberOfHMetrics > 0))
+                            else if (numberOfHMetrics > 0)
                                 _glyphWidths.Add(ch, ValueToPoints(_tableHMtx.Metrics[numberOfHMetrics - 1].AdvanceWidth, false));
                             else
                                 _glyphWidths.Add(ch, 1000);
@@ -854,9 +854,9 @@ namespace Obmevel.TTF
                         Name tableName = new Name();
                         tableName.Load(reader);
 
-                        if (tableName.Names[6].Length > 0)
+                        if (tableName.Names[1].Length > 0)
                         {
-                            string name = tableName.Names[6];
+                            string name = tableName.Names[1];
 
                             if (font.Name == name)
                             {

@@ -100,6 +100,7 @@ namespace Jaltetor.TechWriter.Common
 			string tempFile = null;
 			RegistryKey hkcu = null;
 			StreamWriter outputWriter = null;
+			TextWriter projectWriter = null;
 			StreamReader inputReader = null;
 			Process process = null;
 
@@ -134,7 +135,7 @@ namespace Jaltetor.TechWriter.Common
 
 				// now, cruise through and split the file up at each <DIV class="snip">...</DIV>
 
-				TextWriter projectWriter = new StreamWriter(tempFile + @"\techwriter.hhp");
+				projectWriter = new StreamWriter(tempFile + @"\techwriter.hhp");
 				// The [FILES] section lists every resource copied above so the compiler embeds
 				// them.
 				projectWriter.WriteLine("[FILES]");
@@ -219,8 +220,7 @@ namespace Jaltetor.TechWriter.Common
 				if (mIncludeSearch)
 					winFlags = "0x62520";
 
-				// The {0} placeholder takes winFlags through WriteLine's format overload.
-				projectWriter.WriteLine("MsdnHelp=\"" + settings.Title + "\",\"techwriter.hhc\",\"" + indexFile + "\",\"" + defaultFile + "\",\"" + defaultFile + "\",,,,,{0},220,0x387e,[86,51,872,558],,,,,,,0", winFlags);
+				projectWriter.WriteLine("MsdnHelp=\"" + settings.Title + "\",\"techwriter.hhc\",\"" + indexFile + "\",\"" + defaultFile + "\",\"" + defaultFile + "\",,,,," + winFlags + ",220,0x387e,[86,51,872,558],,,,,,,0");
 				projectWriter.WriteLine("");
 				projectWriter.WriteLine("[INFOTYPES]");
 				projectWriter.Close();
@@ -243,8 +243,10 @@ namespace Jaltetor.TechWriter.Common
 
 					process.Start();
 
-					// Output is redirected but never read, so a compiler writing a large amount
-					// could block before exiting.
+					// Both redirected streams are drained, so a compiler writing a large amount
+					// can't block before exiting.
+					process.BeginOutputReadLine();
+					process.BeginErrorReadLine();
 					process.WaitForExit();
 					int exitCode = process.ExitCode;
 
@@ -264,6 +266,9 @@ namespace Jaltetor.TechWriter.Common
 
 				if (outputWriter != null)
 					outputWriter.Close();
+
+				if (projectWriter != null)
+					projectWriter.Close();
 
 				if (inputReader != null)
 					inputReader.Close();

@@ -104,8 +104,7 @@ namespace Jaltetor.TechWriter.Common
 			for (int i = 0; i < cols.Count; i ++)
 			{
 				XmlNode col = cols[i];
-				// Assumes a header cell for every col; fewer headers throws NullReferenceException
-				// below.
+				// A col with no header cell leaves its header blank.
 				XmlNode hdr = headers[i];
 
 				table.Columns[i].SetContentAlignment(ContentAlignment.TopLeft);
@@ -115,7 +114,8 @@ namespace Jaltetor.TechWriter.Common
 				// a missing attribute throws.
 				table.Columns[i].Width = Convert.ToInt32(wt.Substring(0, wt.Length - 1));
 
-				table.Rows[0][i].Write(hdr.InnerText);
+				if (hdr != null)
+					table.Rows[0][i].Write(hdr.InnerText);
 			}
 
 			// set the header row to have a shaded background 

@@ -557,7 +557,8 @@ namespace Jaltetor.TechWriter.Schema
 						// folder that holds the opened file.
 						project.OutputPath = oldDirectory;
 					}
-					else if (project.OutputPath.StartsWith(newDirectory))
+					else if ((project.OutputPath == newDirectory)
+						|| project.OutputPath.StartsWith(newDirectory + System.IO.Path.DirectorySeparatorChar))
 					{
 						// The output folder is re-based from the directory the project was saved
 						// in onto the directory it was opened from. For example, if Path was
@@ -591,7 +592,8 @@ namespace Jaltetor.TechWriter.Schema
             {
                 mOutputPath = oldDirectory;
             }
-            else if ((newDirectory != null) && mOutputPath.StartsWith(newDirectory))
+            else if ((newDirectory != null) && ((mOutputPath == newDirectory)
+                || mOutputPath.StartsWith(newDirectory + System.IO.Path.DirectorySeparatorChar)))
             {
                 // The same re-basing runs on save but in the other direction: an output folder
                 // under the current project directory is moved under the directory of the new
@@ -603,8 +605,14 @@ namespace Jaltetor.TechWriter.Schema
 			// newDirectory is taken from it.
 			mPath = path;
 			StreamWriter writer = new StreamWriter(path);
-			Serialize(writer);
-			writer.Close();
+			try
+			{
+				Serialize(writer);
+			}
+			finally
+			{
+				writer.Close();
+			}
 			mIsDirty = false;
 		}
 

@@ -52,6 +52,7 @@ namespace Jaltetor.TechWriter.Schema
                 throw new InvalidOperationException("SchemaPath property not set.");
 
             mPrefixes = ((SchemaProject)project).Prefixes;
+            XmlTextReader reader = null;
 
             try
             {
@@ -61,7 +62,7 @@ namespace Jaltetor.TechWriter.Schema
                 doc.XmlResolver = null;
                 doc.Load(SchemaPath);
 
-                XmlTextReader reader = new XmlTextReader(SchemaPath);
+                reader = new XmlTextReader(SchemaPath);
                 reader.XmlResolver = null;
 
                 mSchemaDocs.Clear();
@@ -80,6 +81,11 @@ namespace Jaltetor.TechWriter.Schema
                 throw new DataException(e.Message);
             }
 
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+            }
         }
 
         public void Load(XmlTextReader reader, bool flatten)
@@ -290,15 +296,15 @@ namespace Jaltetor.TechWriter.Schema
 
         /// <summary>
         /// The components of one compiled schema are added to the public lists, skipping names
-        /// already built. Each description assignment overwrites the earlier one, so with flatten
-        /// the description of the last file loaded wins.
+        /// already built. A description is taken only while Load found none in the root schema's
+        /// annotations, so with flatten the first file loaded that has one gives it.
         /// </summary>
         private void LoadSchema(XmlSchema schema)
         {
             foreach (XmlSchemaObject o in schema.Items)
             {
                 XmlSchemaAnnotation annotation = o as XmlSchemaAnnotation;
-                if (annotation != null)
+                if (annotation != null && Description.Length == 0)
                 {
                     Description = LoadDescription(annotation);
                     break;
