@@ -17,6 +17,22 @@ namespace Jaltetor.TechWriter.Tests
 			return font;
 		}
 
+		// The table directory of the font that the reader's stream holds.
+		static DirectoryCollection Tables(Reader reader)
+		{
+			reader.Stream.Position = 4;
+			int numTables = reader.ReadUShort();
+			reader.Stream.Position = 12;
+			DirectoryCollection tables = new DirectoryCollection();
+			for (int i = 0; i < numTables; i++)
+			{
+				var directory = new Obmevel.TTF.Directory();
+				directory.Load(reader);
+				tables.Add(directory.Tag, directory);
+			}
+			return tables;
+		}
+
 		[Fact]
 		public void DejaVuSansMetricsAndGlyphIds()
 		{
@@ -52,9 +68,7 @@ namespace Jaltetor.TechWriter.Tests
 		{
 			// DejaVu Sans, proportional, with its hhea numberOfHMetrics cut to 37: 'A' is glyph 36, 'B' 37 and 'C' 38.
 			byte[] bytes = File.ReadAllBytes(FontFolder + "DejaVuSans.ttf");
-			int hhea = Enumerable.Range(0, bytes[4] << 8 | bytes[5]).Select(i => 12 + 16 * i)
-				.Where(r => System.Text.Encoding.ASCII.GetString(bytes, r, 4) == "hhea")
-				.Select(r => bytes[r + 8] << 24 | bytes[r + 9] << 16 | bytes[r + 10] << 8 | bytes[r + 11]).Single();
+			int hhea = (int)Tables(new Reader(new MemoryStream(bytes)))[Defs.TagHHea].Offset;
 			bytes[hhea + 34] = 0;
 			bytes[hhea + 35] = 37;
 			Font font = new Font(new MemoryStream(bytes));
@@ -72,17 +86,8 @@ namespace Jaltetor.TechWriter.Tests
 
 			// Read the subset back: its tables, then the glyph lengths from its loca
 			Reader reader = new Reader(new MemoryStream(bytes));
-			reader.Stream.Position = 4;
-			int numTables = reader.ReadUShort();
-			reader.Stream.Position = 12;
-			DirectoryCollection tables = new DirectoryCollection();
-			for (int i = 0; i < numTables; i++)
-			{
-				var directory = new Obmevel.TTF.Directory();
-				directory.Load(reader);
-				tables.Add(directory.Tag, directory);
-			}
-			Assert.Equal(10, numTables);
+			DirectoryCollection tables = Tables(reader);
+			Assert.Equal(10, tables.Count);
 			reader.Stream.Position = tables[Defs.TagHead].Offset;
 			Head head = new Head();
 			head.Load(reader);
