@@ -97,8 +97,8 @@ namespace Jaltetor.TechWriter.Common
 			if (!IsFileNameValid(FileName))
 				throw new InvalidOperationException("The output file name contains invalid characters.");
 
-			string tempFile = null;
-			RegistryKey hkcu = null;
+			string tempFolder = null;
+			RegistryKey helpWorkshopKey = null;
 			StreamWriter outputWriter = null;
 			TextWriter projectWriter = null;
 			StreamReader inputReader = null;
@@ -108,21 +108,21 @@ namespace Jaltetor.TechWriter.Common
 			{
 				// create a temporary working folder to output files
 
-				tempFile = Path.GetTempFileName();
-				File.Delete(tempFile);
+				tempFolder = Path.GetTempFileName();
+				File.Delete(tempFolder);
 				// The file is deleted so a directory can reuse its unique name.
-				Directory.CreateDirectory(tempFile);
+				Directory.CreateDirectory(tempFolder);
 
 				// copy image resources to the temporary folder
 
-				CopyResource("techwriter.css", tempFile);
-				CopyResource("key.gif", tempFile);
-				CopyResource("watermark.png", tempFile);
-				CopyResource("TopTab.gif", tempFile);
-				CopyResource("BottomTab.gif", tempFile);
-				CopyResource("AllHelp1.gif", tempFile);
-				CopyResource("ChoiceHelp1.gif", tempFile);
-				CopyResource("SequenceHelp1.gif", tempFile);
+				CopyResource("techwriter.css", tempFolder);
+				CopyResource("key.gif", tempFolder);
+				CopyResource("watermark.png", tempFolder);
+				CopyResource("TopTab.gif", tempFolder);
+				CopyResource("BottomTab.gif", tempFolder);
+				CopyResource("AllHelp1.gif", tempFolder);
+				CopyResource("ChoiceHelp1.gif", tempFolder);
+				CopyResource("SequenceHelp1.gif", tempFolder);
 
 				// set up the stylesheet arguments
 
@@ -131,24 +131,24 @@ namespace Jaltetor.TechWriter.Common
 				
 				// transform the DocBook into a bunch of HTML files
 
-				Transform(input, "GenerateHelp1.xslt", tempFile + @"\techwriter.html", list);
+				Transform(input, "GenerateHelp1.xslt", tempFolder + @"\techwriter.html", list);
 
 				// now, cruise through and split the file up at each <DIV class="snip">...</DIV>
 
-				projectWriter = new StreamWriter(tempFile + @"\techwriter.hhp");
+				projectWriter = new StreamWriter(tempFolder + @"\techwriter.hhp");
 				// The [FILES] section lists every resource copied above so the compiler embeds
 				// them.
 				projectWriter.WriteLine("[FILES]");
-				projectWriter.WriteLine(tempFile + @"\techwriter.css");
-				projectWriter.WriteLine(tempFile + @"\key.gif");
-				projectWriter.WriteLine(tempFile + @"\watermark.png");
-				projectWriter.WriteLine(tempFile + @"\TopTab.gif");
-				projectWriter.WriteLine(tempFile + @"\BottomTab.gif");
-				projectWriter.WriteLine(tempFile + @"\AllHelp1.gif");
-				projectWriter.WriteLine(tempFile + @"\ChoiceHelp1.gif");
-				projectWriter.WriteLine(tempFile + @"\SequenceHelp1.gif");
+				projectWriter.WriteLine(tempFolder + @"\techwriter.css");
+				projectWriter.WriteLine(tempFolder + @"\key.gif");
+				projectWriter.WriteLine(tempFolder + @"\watermark.png");
+				projectWriter.WriteLine(tempFolder + @"\TopTab.gif");
+				projectWriter.WriteLine(tempFolder + @"\BottomTab.gif");
+				projectWriter.WriteLine(tempFolder + @"\AllHelp1.gif");
+				projectWriter.WriteLine(tempFolder + @"\ChoiceHelp1.gif");
+				projectWriter.WriteLine(tempFolder + @"\SequenceHelp1.gif");
 
-				inputReader = new StreamReader(tempFile + "\\techwriter.html");
+				inputReader = new StreamReader(tempFolder + "\\techwriter.html");
 				string inputText = inputReader.ReadLine();
 
 				string defaultFile = null;
@@ -162,18 +162,18 @@ namespace Jaltetor.TechWriter.Common
 						if (outputWriter != null)
 							outputWriter.Close();
 
-						int pro = inputText.IndexOf('>') + 1;
-						int pei = inputText.IndexOf("</DIV>");
+						int nameStart = inputText.IndexOf('>') + 1;
+						int nameEnd = inputText.IndexOf("</DIV>");
 
-						string fileName = inputText.Substring(pro, pei - pro);
-						inputText = inputText.Substring(pei + 6);
+						string fileName = inputText.Substring(nameStart, nameEnd - nameStart);
+						inputText = inputText.Substring(nameEnd + 6);
 
 						// The first ".html" file split out becomes the default topic; if none
 						// exists, an empty value is written.
 						if (defaultFile == null && fileName.EndsWith(".html"))
 							defaultFile = fileName;
 
-						string fullPath = tempFile + "\\" + fileName;
+						string fullPath = tempFolder + "\\" + fileName;
 						projectWriter.WriteLine(fullPath);
 						outputWriter = new StreamWriter(fullPath);
 					}
@@ -227,15 +227,15 @@ namespace Jaltetor.TechWriter.Common
 
 				// now, compile the CHM
 
-				hkcu = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\hhw.exe");
-				if (hkcu != null)
+				helpWorkshopKey = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\hhw.exe");
+				if (helpWorkshopKey != null)
 				{
-					string exePath = hkcu.GetValue("Path") + "\\hhc.exe";
+					string exePath = helpWorkshopKey.GetValue("Path") + "\\hhc.exe";
 				
 					process = new Process();
 					process.EnableRaisingEvents = false;
 					process.StartInfo.FileName = exePath;
-					process.StartInfo.Arguments = String.Format("\"{0}{1}\"", tempFile, "\\techwriter.hhp");
+					process.StartInfo.Arguments = String.Format("\"{0}{1}\"", tempFolder, "\\techwriter.hhp");
 					process.StartInfo.CreateNoWindow = true;
 					process.StartInfo.UseShellExecute = false;
 					process.StartInfo.RedirectStandardOutput = true;
@@ -274,11 +274,11 @@ namespace Jaltetor.TechWriter.Common
 					inputReader.Close();
 
 				// Deleting the folder also removes the generated project and HTML files.
-				if (tempFile != null)
-					Directory.Delete(tempFile, true);
+				if (tempFolder != null)
+					Directory.Delete(tempFolder, true);
 
-				if (hkcu != null)
-					hkcu.Close();
+				if (helpWorkshopKey != null)
+					helpWorkshopKey.Close();
 			}
 		}
 	}

@@ -111,25 +111,25 @@ namespace Jaltetor.TechWriter.Common
 			if (!IsFileNameValid(FileName))
 				throw new InvalidOperationException("The output file name contains invalid characters.");
 
-			string tempFile = null;
+			string tempFolder = null;
 
 			try
 			{
 				// create a temporary working folder to output files
 
-				tempFile = Path.GetTempFileName();
+				tempFolder = Path.GetTempFileName();
 				// GetTempFileName creates an empty file; it is deleted so a directory with the
 				// same unique name can take its place.
-				File.Delete(tempFile);
-				Directory.CreateDirectory(tempFile);
+				File.Delete(tempFolder);
+				Directory.CreateDirectory(tempFolder);
 
 				// copy image resources to the temporary folder
 
-				CopyResource("watermark.png", tempFile);
-				CopyResource("key.gif", tempFile);
-				CopyResource("AllPdf.gif", tempFile);
-				CopyResource("ChoicePdf.gif", tempFile);
-				CopyResource("SequencePdf.gif", tempFile);
+				CopyResource("watermark.png", tempFolder);
+				CopyResource("key.gif", tempFolder);
+				CopyResource("AllPdf.gif", tempFolder);
+				CopyResource("ChoicePdf.gif", tempFolder);
+				CopyResource("SequencePdf.gif", tempFolder);
 
 				// set up the stylesheet arguments
 
@@ -139,20 +139,20 @@ namespace Jaltetor.TechWriter.Common
 				list.AddParam("includeBookmarks", "", IncludeBookmarks);
 				// The stylesheet receives the temporary folder so image references resolve to the
 				// copied resources.
-				list.AddParam("imageFolder", "", tempFile);
+				list.AddParam("imageFolder", "", tempFolder);
 				// Any licence type other than Trial is passed to the stylesheet as "full".
 				list.AddParam("license", "", license.LicenseType == LicenseType.Trial ? "trial" : "full");
 
 				// transform the DocBook into a PDF design document
 
-				Transform(input, "GeneratePdf.xslt", tempFile + @"\techwriter.xml", list);
+				Transform(input, "GeneratePdf.xslt", tempFolder + @"\techwriter.xml", list);
 
 				// generate the PDF from the design document
 
-				Obmevel.Report.Report rep = new Obmevel.Report.Report();
+				Obmevel.Report.Report report = new Obmevel.Report.Report();
 
-				rep.Load(tempFile + @"\techwriter.xml");
-				rep.Publish(OutputFolder + @"\" + FileName, FileFormat.PDF );
+				report.Load(tempFolder + @"\techwriter.xml");
+				report.Publish(OutputFolder + @"\" + FileName, FileFormat.PDF );
 			}
 			catch (FileNotFoundException)
 			{
@@ -167,8 +167,8 @@ namespace Jaltetor.TechWriter.Common
 			finally
 			{
 				// The working folder and everything in it is removed even when publishing fails.
-				if (tempFile != null)
-					Directory.Delete(tempFile, true);
+				if (tempFolder != null)
+					Directory.Delete(tempFolder, true);
 			}
 		}
 	}

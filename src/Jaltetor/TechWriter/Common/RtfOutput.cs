@@ -362,20 +362,20 @@ namespace Jaltetor.TechWriter.Common
 			if (!IsFileNameValid(FileName))
 				throw new InvalidOperationException("The output file name contains invalid characters.");
 
-			string tempFile = null;
+			string tempFolder = null;
 
 			try
 			{
-				tempFile = Path.GetTempFileName();
-				File.Delete(tempFile);
-				Directory.CreateDirectory(tempFile);
-				mImagePath = tempFile;
+				tempFolder = Path.GetTempFileName();
+				File.Delete(tempFolder);
+				Directory.CreateDirectory(tempFolder);
+				mImagePath = tempFolder;
 
 				// copy image resources to the temporary folder
-				CopyResource("PrimaryKey.jpg", tempFile);
-				CopyResource("AllRtf.jpg", tempFile);
-				CopyResource("ChoiceRtf.jpg", tempFile);
-				CopyResource("SequenceRtf.jpg", tempFile);
+				CopyResource("PrimaryKey.jpg", tempFolder);
+				CopyResource("AllRtf.jpg", tempFolder);
+				CopyResource("ChoiceRtf.jpg", tempFolder);
+				CopyResource("SequenceRtf.jpg", tempFolder);
 
 				mLicense = license;
 
@@ -490,8 +490,8 @@ namespace Jaltetor.TechWriter.Common
 			}
 			finally
 			{
-				if (tempFile != null)
-					Directory.Delete(tempFile, true);
+				if (tempFolder != null)
+					Directory.Delete(tempFolder, true);
 			}
 		}
 	}
