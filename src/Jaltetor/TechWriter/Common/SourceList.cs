@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.ComponentModel;
 
 namespace Jaltetor.TechWriter.Common
@@ -22,7 +21,7 @@ namespace Jaltetor.TechWriter.Common
 
 			// Assumes the grid is editing a Content instance; any other instance type throws
 			// InvalidCastException.
-			return new StandardValuesCollection((ICollection)((Content) context.Instance).Settings.Sources);
+			return new StandardValuesCollection(((Content) context.Instance).Settings.Sources);
 		}
 
 		/// <summary>

@@ -547,24 +547,24 @@ namespace Jaltetor.TechWriter.Schema
 				// Fudge the project path
 				if (project != null)
 				{
-					string oldDirectory = System.IO.Path.GetDirectoryName(path);
-					string newDirectory = System.IO.Path.GetDirectoryName(project.Path);
+					string newDirectory = System.IO.Path.GetDirectoryName(path);
+					string oldDirectory = System.IO.Path.GetDirectoryName(project.Path);
 
 					if ((project.Path == null)
 						|| (project.OutputPath == null) || (project.OutputPath.Trim().Length == 0))
 					{
 						// A project with no stored path or a blank output folder falls back to the
 						// folder that holds the opened file.
-						project.OutputPath = oldDirectory;
+						project.OutputPath = newDirectory;
 					}
-					else if ((project.OutputPath == newDirectory)
-						|| project.OutputPath.StartsWith(newDirectory + System.IO.Path.DirectorySeparatorChar))
+					else if ((project.OutputPath == oldDirectory)
+						|| project.OutputPath.StartsWith(oldDirectory + System.IO.Path.DirectorySeparatorChar))
 					{
 						// The output folder is re-based from the directory the project was saved
 						// in onto the directory it was opened from. For example, if Path was
 						// C:\a\p.xml, OutputPath was C:\a\out and the file is opened as
 						// D:\b\p.xml, the output folder becomes D:\b\out.
-						project.OutputPath = oldDirectory + project.OutputPath.Substring(newDirectory.Length);
+						project.OutputPath = newDirectory + project.OutputPath.Substring(oldDirectory.Length);
 					}
 
 					// Path is replaced only after the re-basing step, because that step reads the
@@ -585,24 +585,24 @@ namespace Jaltetor.TechWriter.Schema
 		}
 		public void Save(string path)
 		{
-            string oldDirectory = System.IO.Path.GetDirectoryName(path);
-            string newDirectory = System.IO.Path.GetDirectoryName(mPath);
+            string newDirectory = System.IO.Path.GetDirectoryName(path);
+            string oldDirectory = System.IO.Path.GetDirectoryName(mPath);
 
             if ((mOutputPath == null) || (mOutputPath.Trim().Length == 0))
             {
-                mOutputPath = oldDirectory;
+                mOutputPath = newDirectory;
             }
-            else if ((newDirectory != null) && ((mOutputPath == newDirectory)
-                || mOutputPath.StartsWith(newDirectory + System.IO.Path.DirectorySeparatorChar)))
+            else if ((oldDirectory != null) && ((mOutputPath == oldDirectory)
+                || mOutputPath.StartsWith(oldDirectory + System.IO.Path.DirectorySeparatorChar)))
             {
-                // The same re-basing runs on save but in the other direction: an output folder
+                // The same re-basing runs on save: an output folder
                 // under the current project directory is moved under the directory of the new
                 // file, so moving a project keeps its output folder relative to it.
-                mOutputPath = oldDirectory + mOutputPath.Substring(newDirectory.Length);
+                mOutputPath = newDirectory + mOutputPath.Substring(oldDirectory.Length);
             }
 
 			// mPath has to stay unchanged until the output folder has been re-based, since
-			// newDirectory is taken from it.
+			// oldDirectory is taken from it.
 			mPath = path;
 			StreamWriter writer = new StreamWriter(path);
 			try
@@ -740,7 +740,7 @@ namespace Jaltetor.TechWriter.Schema
 					}
 					else if (this.mSources.Count == 1)
 					{
-						Source source = (Source) mSources[0];
+						Source source = mSources[0];
 						sourcesAnnotation = new Annotation("Sources", source.Name, AnnotationType.Title);
 					}
 

@@ -1174,26 +1174,26 @@ namespace Jaltetor.TechWriter.Schema
 					}
 					else if (element.IsComplexType)
 					{
-						SchemaComplexType ct = null;
-						SchemaCompositor cm = null;
-						SchemaContentType ctType = element.ContentType;
+						SchemaComplexType complexType = null;
+						SchemaCompositor contentModel = null;
+						SchemaContentType contentType = element.ContentType;
 						List<SchemaAttribute> attributes = element.Attributes;
 
 						// A complex element without an inline content model takes its content and
-						// attributes from its named complex type. If that type is not mapped, cm
+						// attributes from its named complex type. If that type is not mapped, contentModel
 						// stays null and only the element's own content type sentence is written.
 						if (element.TypeName != null &&
-							mComplexTypeMap.TryGetValue(element.TypeName, out ct))
+							mComplexTypeMap.TryGetValue(element.TypeName, out complexType))
 						{
-							cm = ct.ContentModel;
-							ctType = ct.ContentType;
-							attributes = ct.Attributes;
+							contentModel = complexType.ContentModel;
+							contentType = complexType.ContentType;
+							attributes = complexType.Attributes;
 						}
 
 						MapAttributes(writer, attributes,
 							element.Name, mAnnotationMap);
 
-						MapContents(writer, cm, ctType,
+						MapContents(writer, contentModel, contentType,
 							element.Name, mAnnotationMap);
 					}
 
@@ -1717,21 +1717,21 @@ namespace Jaltetor.TechWriter.Schema
 				writer.WriteStartElement("informaltable");
 				writer.WriteAttributeString("class", "grouped");
 
-				WriteColumnWidthElement(writer, Convert.ToInt32(nameWidth * 100 / totalWidth) + "%");
+				WriteColumnWidthElement(writer, (nameWidth * 100 / totalWidth) + "%");
 
 				if (mProject.IncludeContentModelType) 
 				{
-					WriteColumnWidthElement(writer, Convert.ToInt32(typeWidth * 100 / totalWidth) + "%");
+					WriteColumnWidthElement(writer, (typeWidth * 100 / totalWidth) + "%");
 				}
 
 				if (mProject.IncludeContentModelOccurs) 
 				{
-					WriteColumnWidthElement(writer, Convert.ToInt32(occursWidth * 100 / totalWidth) + "%");
+					WriteColumnWidthElement(writer, (occursWidth * 100 / totalWidth) + "%");
 				}
 
 				if (mProject.IncludeContentModelComments)
 				{
-					WriteColumnWidthElement(writer, Convert.ToInt32(descriptionWidth * 100 / totalWidth) + "%");
+					WriteColumnWidthElement(writer, (descriptionWidth * 100 / totalWidth) + "%");
 				}
 
 				writer.WriteStartElement("thead");
@@ -1965,8 +1965,6 @@ namespace Jaltetor.TechWriter.Schema
 
 					if (mProject.IncludeContentModelComments)
 					{
-						string width = Convert.ToInt32(descriptionWidth * 100 / totalWidth) + "%";
-
 						if ((description == null || description.Trim().Length == 0) && mProject.MarkMissingDescriptions)
 						{
 							Content.WriteErrorCell(writer, "Missing description.");
@@ -2074,26 +2072,26 @@ namespace Jaltetor.TechWriter.Schema
 			writer.WriteStartElement("informaltable");
 			writer.WriteAttributeString("class", "reference");
 
-			WriteColumnWidthElement(writer, Convert.ToInt32(nameWidth * 100 / totalWidth) + "%");
+			WriteColumnWidthElement(writer, (nameWidth * 100 / totalWidth) + "%");
 
 			if (mProject.IncludeAttributeType)
 			{
-				WriteColumnWidthElement(writer, Convert.ToInt32(typeWidth * 100 / totalWidth) + "%");
+				WriteColumnWidthElement(writer, (typeWidth * 100 / totalWidth) + "%");
 			}
 
 			if (mProject.IncludeAttributeRequired) 
 			{
-				WriteColumnWidthElement(writer, Convert.ToInt32(requiredWidth * 100 / totalWidth) + "%");
+				WriteColumnWidthElement(writer, (requiredWidth * 100 / totalWidth) + "%");
 			}
 
 			if (mProject.IncludeAttributeDefault) 
 			{
-				WriteColumnWidthElement(writer, Convert.ToInt32(defaultWidth * 100 / totalWidth) + "%");
+				WriteColumnWidthElement(writer, (defaultWidth * 100 / totalWidth) + "%");
 			}
 
 			if (mProject.IncludeAttributeComments)
 			{
-				WriteColumnWidthElement(writer, Convert.ToInt32(descriptionWidth * 100 / totalWidth) + "%");
+				WriteColumnWidthElement(writer, (descriptionWidth * 100 / totalWidth) + "%");
 			}
 
 			writer.WriteStartElement("thead");
@@ -2198,8 +2196,6 @@ namespace Jaltetor.TechWriter.Schema
 
 				if (mProject.IncludeAttributeComments) 
 				{
-					string width = Convert.ToInt32(descriptionWidth * 100 / totalWidth) + "%";
-
 					key.ItemType = "Attributes";
 					key.ItemName = attrib.Name;
 

@@ -162,9 +162,9 @@ namespace Jaltetor.TechWriter.Schema
                 schemaSet.Compile();
                 schemaReader.Close();
 
-                foreach (XmlSchema s2 in schemaSet.Schemas())
+                foreach (XmlSchema compiledSchema in schemaSet.Schemas())
                 {
-                    schema = s2;
+                    schema = compiledSchema;
                     break;
                 }
 
@@ -207,7 +207,7 @@ namespace Jaltetor.TechWriter.Schema
                 string targetPrefix = FindNamespacePrefix(schema.TargetNamespace);
                 if (mUsedNamespaces.ContainsKey(targetPrefix))
                 {
-                    TargetNamespace = (SchemaNamespace) mUsedNamespaces[targetPrefix];
+                    TargetNamespace = mUsedNamespaces[targetPrefix];
 
                     if ((Name == null) || (Name.Trim().Length == 0))
                         Name = TargetNamespace.Prefix;
@@ -248,7 +248,7 @@ namespace Jaltetor.TechWriter.Schema
                 
                 foreach (string path in mVisitedSchema.Keys)
                 {
-                    XmlSchema xs = (XmlSchema) mVisitedSchema[path];
+                    XmlSchema xs = mVisitedSchema[path];
                     mDependencies.Add(path, xs.TargetNamespace);
                 }
 
@@ -323,8 +323,7 @@ namespace Jaltetor.TechWriter.Schema
             {
                 if (!mAttributeLookup.ContainsKey(GetQualifiedName(attribute.QualifiedName)))
                 {
-                    SchemaAttribute a = LoadAttribute(attribute, null, null, null, "");
-                    Attributes.Add(a);   
+                    Attributes.Add(LoadAttribute(attribute, null, null, null, ""));
                 }
                     
             }
@@ -358,8 +357,7 @@ namespace Jaltetor.TechWriter.Schema
             {
                 if (!mElementLookup.ContainsKey(GetQualifiedName(e.QualifiedName)))
                 {
-                    SchemaElement el = LoadElement(e, null, null, "");
-                    Elements.Add(el);
+                    Elements.Add(LoadElement(e, null, null, ""));
                 }
             }
         }
@@ -660,8 +658,7 @@ namespace Jaltetor.TechWriter.Schema
 
                         else
                         {
-                            SchemaCompositor cmp = LoadCompositor(particle, parentName, parentType, elementPath);
-                            c.Particles.Add(cmp);
+                            c.Particles.Add(LoadCompositor(particle, parentName, parentType, elementPath));
                         }
                     }
                 }
@@ -750,7 +747,7 @@ namespace Jaltetor.TechWriter.Schema
             // Each qualified name is built only once. A second use returns the first instance, so
             // parent, path and type reflect the first place it was found.
             if (mElementLookup.ContainsKey(schemaElement.Name))
-                return (SchemaElement)mElementLookup[schemaElement.Name];
+                return mElementLookup[schemaElement.Name];
             
 
             mElementLookup.Add(schemaElement.Name, schemaElement);
@@ -903,7 +900,7 @@ namespace Jaltetor.TechWriter.Schema
 
             if (mSchemaDocs.ContainsKey(sourceUri))
             {
-                XmlNode doc = (XmlNode)mSchemaDocs[sourceUri];
+                XmlNode doc = mSchemaDocs[sourceUri];
 
                 // The name is inserted into the XPath inside single quotes, so a name containing
                 // an apostrophe makes the expression fail.
@@ -1215,7 +1212,7 @@ namespace Jaltetor.TechWriter.Schema
             }
 
             if (mAttributeLookup.ContainsKey(schemaAttribute.Name))
-                return (SchemaAttribute)mAttributeLookup[schemaAttribute.Name];
+                return mAttributeLookup[schemaAttribute.Name];
 
             mAttributeLookup.Add(schemaAttribute.Name, schemaAttribute);
             if (schemaAttribute.IsLocal)
