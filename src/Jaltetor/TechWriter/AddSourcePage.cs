@@ -112,7 +112,7 @@ namespace Jaltetor.TechWriter
 			this.Name = "AddSourcePage";
 			this.Size = new System.Drawing.Size(446, 221);
 			this.Summary = "Select the type of database you wish to add from the list.";
-			this.Resize += new System.EventHandler(this.AddDatabasePage_Resize);
+			this.Resize += new System.EventHandler(this.AddSourcePage_Resize);
 			this.mBottomPanel.ResumeLayout(false);
 			this.mBottomPanel.PerformLayout();
 			this.ResumeLayout(false);
@@ -141,10 +141,10 @@ namespace Jaltetor.TechWriter
 
 			// Each key becomes the item Name, which ItemType returns and the selection handler
 			// matches on. The value is the shown text, and image 1 is XsdSource.png.
-			Dictionary<string, string> xmlSkins = ProductConfiguration.GetSourceItems();
-			foreach (string key in xmlSkins.Keys)
+			Dictionary<string, string> sourceItems = ProductConfiguration.GetSourceItems();
+			foreach (string key in sourceItems.Keys)
 			{
-				this.mItemList.Items.Add(key, xmlSkins[key], 1);
+				this.mItemList.Items.Add(key, sourceItems[key], 1);
 			}
 			this.mItemListLabel.Text = "XML Schema Types";
 
@@ -220,7 +220,7 @@ namespace Jaltetor.TechWriter
 		/// <summary>
 		/// The list grows in both directions, while the description box grows only in width.
 		/// </summary>
-		private void AddDatabasePage_Resize(object sender, System.EventArgs e)
+		private void AddSourcePage_Resize(object sender, System.EventArgs e)
 		{
 			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
 			if (mOriginalHeight == 0)

@@ -640,13 +640,13 @@ namespace Jaltetor.TechWriter
 				}
 			}
 
-			bool flag = false;
+			bool inOutputItems = false;
 			for (int indexB = mBuildMenu.DropDownItems.Count - 1; indexB >= 0; indexB--)
 			{
 				ToolStripItem item = mBuildMenu.DropDownItems[indexB];
 				if (item.Name == "mSeparator2")
 				{
-					flag = true;
+					inOutputItems = true;
 				}
 				else if (item.Name == "mSeparator1")
 				{
@@ -664,7 +664,7 @@ namespace Jaltetor.TechWriter
 					}
 					break;
 				}
-				else if (flag)
+				else if (inOutputItems)
 				{
 					mBuildMenu.DropDownItems.RemoveAt(indexB);
 				}
@@ -1143,8 +1143,8 @@ namespace Jaltetor.TechWriter
 			Stream output = null;
 			try
 			{
-				Assembly ass = Assembly.GetExecutingAssembly();
-				input = ass.GetManifestResourceStream("Jaltetor.TechWriter.bin.Release." + resourceFile);
+				Assembly assembly = Assembly.GetExecutingAssembly();
+				input = assembly.GetManifestResourceStream("Jaltetor.TechWriter.bin.Release." + resourceFile);
 				output = File.OpenWrite(targetFile);
 				byte[] buffer = new byte[32768];
 				int read = input.Read(buffer, 0, buffer.Length);

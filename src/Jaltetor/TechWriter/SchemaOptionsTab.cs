@@ -406,7 +406,7 @@ namespace Jaltetor.TechWriter
 			this.mIncludeNamespacePrefix.Text = "Include namespace prefixes";
 			this.mIncludeNamespacePrefix.UseVisualStyleBackColor = true;
 			this.mIncludeNamespacePrefix.Click += new System.EventHandler(this.OnOptionClick);
-			this.mIncludeNamespacePrefix.CheckedChanged += new System.EventHandler(this.mIncludeEnumerationComments_CheckedChanged);
+			this.mIncludeNamespacePrefix.CheckedChanged += new System.EventHandler(this.mIncludeNamespacePrefix_CheckedChanged);
 			// 
 			// mIncludeNamespaceDefinition
 			// 
@@ -610,7 +610,7 @@ namespace Jaltetor.TechWriter
       ((MainForm)top).UpdateProject();
     }
 
-    private void mIncludeEnumerationComments_CheckedChanged(object sender, EventArgs e)
+    private void mIncludeNamespacePrefix_CheckedChanged(object sender, EventArgs e)
     {
     }
   }

@@ -102,7 +102,7 @@ namespace Jaltetor.TechWriter
 			this.Name = "SourceNamePage";
 			this.Size = new System.Drawing.Size(350, 193);
 			this.Summary = "Choose a friendly name to use to refer to the database in the documentation.";
-			this.Resize += new System.EventHandler(this.DatabaseNamePage_Resize);
+			this.Resize += new System.EventHandler(this.SourceNamePage_Resize);
 			((System.ComponentModel.ISupportInitialize)(this.mIcon)).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
@@ -129,7 +129,7 @@ namespace Jaltetor.TechWriter
 		/// <summary>
 		///   Routine to update the state of page when it is resized.
 		/// </summary>
-		private void DatabaseNamePage_Resize(object sender, EventArgs e)
+		private void SourceNamePage_Resize(object sender, EventArgs e)
 		{
 			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
 			if (mOriginalWidth == 0)

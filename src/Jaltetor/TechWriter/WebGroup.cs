@@ -205,7 +205,6 @@ namespace Jaltetor.TechWriter
 			// Font scaling inside InitializeComponent resizes the control before the originals are taken.
 			if (mOriginalHeight == 0)
 				return;
-			int deltaH = this.Height - this.mOriginalHeight;
 			int deltaW = this.Width - this.mOriginalWidth;
 			this.mFileName.Width = this.mOriginalBoxWidth + deltaW;
 			this.mTemplate.Width = this.mOriginalBoxWidth + deltaW;
