@@ -80,7 +80,7 @@ namespace Obmevel.Report
 
         private const float PageWidth = 612, PageHeight = 792, Margin = 54, Top = 720, Bottom = 72, Width = PageWidth - 2 * Margin;
         private const float Pad = 3;
-        private const string Link = "0 0 0.6", Error = "0.75 0 0", Gray = "0.4 0.4 0.4";
+        private const string LinkColor = "0 0 0.6", ErrorColor = "0.75 0 0", Gray = "0.4 0.4 0.4";
 
         private readonly XmlElement _root;                                                  // Корень документа разметки
         private readonly List<Face> _faces = new List<Face>();                              // Обычный, жирный, моноширинный, запасные
@@ -404,10 +404,10 @@ namespace Obmevel.Report
                 switch (e.Name)
                 {
                     case "link":
-                        Inline(e, style.With(null, Link, e.GetAttribute("to")), pieces);
+                        Inline(e, style.With(null, LinkColor, e.GetAttribute("to")), pieces);
                         break;
                     case "error":
-                        Inline(e, style.With(null, Error, null), pieces);
+                        Inline(e, style.With(null, ErrorColor, null), pieces);
                         break;
                     case "br":
                         pieces.Add(new Piece { Break = true, Style = style });

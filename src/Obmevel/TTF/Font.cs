@@ -296,9 +296,9 @@ namespace Obmevel.TTF
                                 gid = (UInt16)(cid + _tableCMap.Win.IdDelta[i]);
                             else
                             {
-                                int gapcid = _tableCMap.Win.IdRangeOffs[i] / 2 + (cid - start) - (segCount - i);
-                                if ((gapcid >= 0) && (gapcid < gidLength) && (_tableCMap.Win.GlyphIdArray[gapcid] != 0))
-                                    gid = (UInt16)(_tableCMap.Win.GlyphIdArray[gapcid] + _tableCMap.Win.IdDelta[i]);
+                                int glyphIdIndex = _tableCMap.Win.IdRangeOffs[i] / 2 + (cid - start) - (segCount - i);
+                                if ((glyphIdIndex >= 0) && (glyphIdIndex < gidLength) && (_tableCMap.Win.GlyphIdArray[glyphIdIndex] != 0))
+                                    gid = (UInt16)(_tableCMap.Win.GlyphIdArray[glyphIdIndex] + _tableCMap.Win.IdDelta[i]);
                             }
 
                             char ch = (char)cid;
@@ -483,11 +483,11 @@ namespace Obmevel.TTF
             List<UInt16> glyphIds = _activeGlyphs.Items;
 
             // Выбираются также glyph, зависимые от активных
-            UInt16 glyphIdNotDefined = 0;
-            if (!_activeGlyphs.Contains(glyphIdNotDefined))
+            UInt16 glyphId = 0;
+            if (!_activeGlyphs.Contains(glyphId))
             {
-                _activeGlyphs.Add(glyphIdNotDefined);
-                glyphIds.Add(glyphIdNotDefined);
+                _activeGlyphs.Add(glyphId);
+                glyphIds.Add(glyphId);
             }
 
             Reader reader = new Reader(_stream);
@@ -495,12 +495,12 @@ namespace Obmevel.TTF
 
             for (int k = 0; k < glyphIds.Count; k++)
             {
-                glyphIdNotDefined = glyphIds[k];
-                UInt32 glyphLength = GlyphLength(glyphIdNotDefined);
+                glyphId = glyphIds[k];
+                UInt32 glyphLength = GlyphLength(glyphId);
 
                 if (glyphLength > 0)
                 {
-                    _stream.Position = oldGlyfOffset + _tableLoca.Offsets[glyphIdNotDefined];
+                    _stream.Position = oldGlyfOffset + _tableLoca.Offsets[glyphId];
                     Int32 numberOfContours = reader.ReadShort();
 
                     if (numberOfContours < 0)
@@ -542,8 +542,8 @@ namespace Obmevel.TTF
             
             for (int k = 0, count = glyphIds.Count; k < count; k++)
             {
-                glyphIdNotDefined = glyphIds[k];
-                length += GlyphLength(glyphIdNotDefined);
+                glyphId = glyphIds[k];
+                length += GlyphLength(glyphId);
             }
 
             UInt32 newGlyfLength = length;
@@ -588,15 +588,15 @@ namespace Obmevel.TTF
             length &= 0xfffffffc;
             byte[] newLocaBuffer = new byte[length];
 
-            MemoryStream locaStream = new MemoryStream(newLocaBuffer);
-            Writer locaWriter = new Writer(locaStream);
+            MemoryStream stream = new MemoryStream(newLocaBuffer);
+            Writer writer = new Writer(stream);
             
             for (int k = 0, count = newOffsets.Length; k < count; k++)
             {
                 if (_tableLoca.Short)
-                    locaWriter.WriteUShort((UInt16)(newOffsets[k] / 2));
+                    writer.WriteUShort((UInt16)(newOffsets[k] / 2));
                 else
-                    locaWriter.WriteUInt(newOffsets[k]);
+                    writer.WriteUInt(newOffsets[k]);
             }
 
             List<UInt32> tableTags = new List<uint>(25);
@@ -618,15 +618,15 @@ namespace Obmevel.TTF
                     numTables++;
             }
 
-            locaStream = new MemoryStream();
-            locaWriter = new Writer(locaStream);
+            stream = new MemoryStream();
+            writer = new Writer(stream);
 
-            locaWriter.WriteUInt(0x00010000);
-            locaWriter.WriteUShort(numTables);
+            writer.WriteUInt(0x00010000);
+            writer.WriteUShort(numTables);
             int entry = Defs.EntrySelector[numTables];
-            locaWriter.WriteUShort((UInt16)((1 << entry) * 16));
-            locaWriter.WriteUShort((UInt16)(entry));
-            locaWriter.WriteUShort((UInt16)((numTables - (1 << entry)) * 16));
+            writer.WriteUShort((UInt16)((1 << entry) * 16));
+            writer.WriteUShort((UInt16)(entry));
+            writer.WriteUShort((UInt16)((numTables - (1 << entry)) * 16));
 
             UInt32 offset = 16 * (UInt32)numTables + 12;
             for (int k = 0, count = tableTags.Count; k < count; k++)
@@ -637,25 +637,25 @@ namespace Obmevel.TTF
                 _directories.TryGetValue(tableTag, out directory);
                 if (directory != null)
                 {
-                    locaWriter.WriteUInt(tableTag);
+                    writer.WriteUInt(tableTag);
                     if (tableTag == Defs.TagGlyf)
                     {
-                        locaWriter.WriteUInt(Checksum(newGlyfBuffer));
+                        writer.WriteUInt(Checksum(newGlyfBuffer));
                         length = newGlyfLength;
                     }
                     else if (tableTag == Defs.TagLoca)
                     {
-                        locaWriter.WriteUInt(Checksum(newLocaBuffer));
+                        writer.WriteUInt(Checksum(newLocaBuffer));
                         length = newLocaLength;
                     }
                     else
                     {
-                        locaWriter.WriteUInt(directory.Checksum);
+                        writer.WriteUInt(directory.Checksum);
                         length = directory.Length;
                     }
 
-                    locaWriter.WriteUInt(offset);
-                    locaWriter.WriteUInt(length);
+                    writer.WriteUInt(offset);
+                    writer.WriteUInt(length);
                     
                     length += 3;
                     length &= 0xfffffffc;
@@ -673,12 +673,12 @@ namespace Obmevel.TTF
                 {
                     if (tableTag == Defs.TagGlyf)
                     {
-                        locaWriter.WriteBlock(newGlyfBuffer);
+                        writer.WriteBlock(newGlyfBuffer);
                         newGlyfBuffer = null;
                     }
                     else if (tableTag == Defs.TagLoca)
                     {
-                        locaWriter.WriteBlock(newLocaBuffer);
+                        writer.WriteBlock(newLocaBuffer);
                         newLocaBuffer = null;
                     }
                     else
@@ -689,12 +689,12 @@ namespace Obmevel.TTF
                         byte[] buffer = new byte[length];
                         _stream.Position = directory.Offset;
                         reader.ReadBlock(buffer, (int)directory.Length);
-                        locaWriter.WriteBlock(buffer);
+                        writer.WriteBlock(buffer);
                     }
                 }
             }
 
-            _stream = locaStream;
+            _stream = stream;
         }
 
         private UInt32 GlyphLength(int glyphId)
@@ -788,7 +788,7 @@ namespace Obmevel.TTF
 
             UInt32 index = 0;
 
-            for (int I = 0, count = buffer.Length / 4; I < count; I++)
+            for (int i = 0, count = buffer.Length / 4; i < count; i++)
             {
                 b3 += (buffer[index++] & 0xffu);
                 b2 += (buffer[index++] & 0xffu);
@@ -828,7 +828,7 @@ namespace Obmevel.TTF
                 reader.Stream.Position = 8;
                 UInt32 numFonts = reader.ReadUInt();
 
-                for (int k = 0; k < (long)numFonts; k++)
+                for (int k = 0; k < numFonts; k++)
                 {
                     UInt32 offset = reader.ReadUInt();
                     long pos = reader.Stream.Position;
@@ -865,12 +865,12 @@ namespace Obmevel.TTF
                                 writer.WriteUInt(0x00010000);
                                 writer.WriteUShort(numTables);
 
-                                int entry = Defs.EntrySelector[(int)numTables];
+                                int entry = Defs.EntrySelector[numTables];
                                 writer.WriteUShort((UInt16)((1 << entry) * 16));
                                 writer.WriteUShort((UInt16)(entry));
                                 writer.WriteUShort((UInt16)((numTables - (1 << entry)) * 16));
 
-                                UInt32 foffset = 16 * (UInt32)numTables + 12;
+                                UInt32 tableOffset = 16 * (UInt32)numTables + 12;
 
                                 Dictionary<uint, Directory>.ValueCollection directoriesValues = directories.Values;
                                 foreach (Directory directory in directoriesValues)
@@ -878,11 +878,11 @@ namespace Obmevel.TTF
                                     writer.WriteUInt(directory.Tag);
                                     writer.WriteUInt(directory.Checksum);
                                     UInt32 length = directory.Length;
-                                    writer.WriteUInt(foffset);
+                                    writer.WriteUInt(tableOffset);
                                     writer.WriteUInt(length);
                                     length += 3;
                                     length &= 0xfffffffc;
-                                    foffset += length;
+                                    tableOffset += length;
                                 }
 
                                 foreach (Directory directory in directoriesValues)
